@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data or behaviour and only marks a GameObject.
+/// </summary>
+public class T4MPartSC : MonoBehaviour {
+
+}

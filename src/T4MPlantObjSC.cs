@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Carries no data or behaviour and only marks a GameObject.
+/// </summary>
+public class T4MPlantObjSC : MonoBehaviour {
+}
