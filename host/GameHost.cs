@@ -1,0 +1,149 @@
+// The host's command loop: what a player's taps, clicks and keys would do, sent to the engine
+// stand-in, and the screen printed after each command.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.Hosting;
+
+namespace Host
+{
+	public class GameHost
+	{
+		/// <summary>Frames run after each command, so its effects (a level load included) show.</summary>
+		const int SettleFrames = 3;
+
+		public GameHost(int seed)
+		{
+			Engine.Reset();
+			Engine.Seed(seed);
+			Levels.Register();
+		}
+
+		public bool Ended { get { return Engine.QuitRequested; } }
+
+		public string Start(int level)
+		{
+			Engine.LoadLevel(level);
+			Frames(SettleFrames);
+			return Screen();
+		}
+
+		/// <summary>Runs one command and returns the screen after it.</summary>
+		public string Do(string line)
+		{
+			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+			string rest = line.Trim().Length > words[0].Length ? line.Trim().Substring(words[0].Length).Trim() : "";
+			string error = null;
+			switch (words[0])
+			{
+				case "click": error = Control(rest, id => GUI.Set(id, true)); break;
+				case "pick": error = Arg(words, 3) ?? Control(words[1], id => GUI.Set(id, int.Parse(words[2]))); break;
+				case "type": error = Arg(words, 2) ?? Control(words[1], id => GUI.Set(id, words.Length > 2 ? words[2] : "")); break;
+				case "slide": error = Arg(words, 3) ?? Control(words[1], id => GUI.Set(id, float.Parse(words[2], CultureInfo.InvariantCulture))); break;
+				case "key":
+					foreach (string k in rest.Split(new[] { ' ', '+' }, StringSplitOptions.RemoveEmptyEntries))
+					{
+						KeyCode code;
+						if (Enum.TryParse(k, out code)) Input.HoldKey(code); else error = "unknown key " + k;
+					}
+					break;
+				case "tap": error = Tap(rest); break;
+				case "wait":
+					float s;
+					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) error = "wait takes seconds";
+					else Frames((int)Math.Round(s / Time.frameLength));
+					break;
+				case "objects": return Objects();
+				case "quit": Engine.QuitRequested = true; return "bye";
+				default: error = "unknown command " + words[0]; break;
+			}
+			if (error != null) return error;
+			Frames(SettleFrames);
+			return Screen();
+		}
+
+		static string Arg(string[] words, int count) { return words.Length < count ? "missing arguments" : null; }
+
+		/// <summary>Finds a numbered control by its number or its text and sets what it returns.</summary>
+		static string Control(string which, Action<int> set)
+		{
+			int id;
+			if (!int.TryParse(which, out id))
+			{
+				GUIRecord r = GUI.Record.FirstOrDefault(c => c.Id > 0 && c.Text == which) ?? GUI.Record.FirstOrDefault(c => c.Id > 0 && c.Text != null && c.Text.Contains(which));
+				if (r == null) return "no control \"" + which + "\" on the screen";
+				id = r.Id;
+			}
+			else if (!GUI.Record.Any(c => c.Id == id)) return "no control #" + id + " on the screen";
+			set(id);
+			return null;
+		}
+
+		/// <summary>A touch that begins, with mouse button 0, where the camera sees the object or
+		/// on the GUITexture of that name.</summary>
+		static string Tap(string name)
+		{
+			Vector3? at = null;
+			foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
+				if (t.name == name && t.enabled)
+				{
+					Vector3 p = t.transform.position;
+					at = new Vector3(p.x * UnityEngine.Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * UnityEngine.Screen.height + t.pixelInset.y + t.pixelInset.height / 2, 0);
+				}
+			if (at == null)
+			{
+				GameObject go = GameObject.Find(name);
+				if (go == null) return "nothing called \"" + name + "\" to tap";
+				Camera cam = Camera.main;
+				Collider c = go.GetComponent<Collider>();
+				Vector3 p = cam.WorldToScreenPoint(c != null ? go.transform.TransformPoint(c.center) : go.transform.position);
+				if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) return name + " is not in view";
+				at = p;
+			}
+			Input.SetTouch(at.Value, TouchPhase.Began, 1);
+			return null;
+		}
+
+		public void Frames(int n)
+		{
+			for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Step();
+		}
+
+		public string Screen()
+		{
+			StringBuilder b = new StringBuilder();
+			b.AppendLine("== level " + Engine.LoadedLevel + " " + Levels.Name(Engine.LoadedLevel) + string.Format(CultureInfo.InvariantCulture, "  time {0:0.0}s", Time.time));
+			foreach (GUIRecord r in GUI.Record) b.AppendLine(Clip(r.ToString()));
+			foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
+				if (t.enabled) b.AppendLine("   hotkey " + t.name);
+			Drain(b, "log", Engine.Log);
+			Drain(b, "sound", Engine.Sounds);
+			Drain(b, "opened", Engine.OpenedUrls);
+			if (Engine.QuitRequested) b.AppendLine("(the game quit)");
+			return b.ToString().TrimEnd();
+		}
+
+		static string Clip(string s)
+		{
+			s = s.Replace("\n", "\\n");
+			return s.Length > 160 ? s.Substring(0, 157) + "..." : s;
+		}
+
+		static void Drain(StringBuilder b, string label, List<string> lines)
+		{
+			foreach (string l in lines) b.AppendLine(label + ": " + Clip(l));
+			lines.Clear();
+		}
+
+		string Objects()
+		{
+			StringBuilder b = new StringBuilder();
+			foreach (GameObject go in UnityEngine.Object.FindObjectsOfType(typeof(Transform)).Select(t => ((Transform)t).gameObject))
+				b.AppendLine(go.name + " [" + go.tag + "] " + go.transform.position);
+			return b.ToString().TrimEnd();
+		}
+	}
+}
