@@ -109,7 +109,11 @@ namespace Host
 
 		public void Frames(int n)
 		{
-			for (int i = 0; i < n && !Engine.QuitRequested; i++) Engine.Step();
+			for (int i = 0; i < n && !Engine.QuitRequested; i++)
+			{
+				Engine.AwaitDownloads(100);
+				Engine.Step();
+			}
 		}
 
 		public string Screen()

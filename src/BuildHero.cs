@@ -83,9 +83,9 @@ public class BuildHero : MonoBehaviour {
 		equipData = p.playerEquipped.Split("|"[0]);
 		
 		// These locals shadow the fields of the same names, so the defaults apply to every rebuild
-		// and the fields themselves are never read here.
+		// and the fields themselves are never read here. The face is the one saved at creation.
 		int slcHair = 0;
-		int slcFace = 0;
+		int slcFace = System.Convert.ToInt32(configData[1]);
 		int slcShirt = 89;
 		int slcGlove = 30;
 		int slcPant = 63;
@@ -469,7 +469,7 @@ public class BuildHero : MonoBehaviour {
 			p.playerCurrentMP = p.playerMaxMP;
 		}
 		
-		// slcFace is never changed, so the face is always faceTextures[0]; the shirt, pant, glove
+		// The face is the saved one; the shirt, pant, glove
 		// and boot indices default to 89, 63, 30 and 3 when that slot is not worn.
 		character.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = GenerateTexture(faceTextures[slcFace],itemTextures[slcShirt],itemTextures[slcPant],itemTextures[slcGlove],itemTextures[slcBoot]);
 		items.ForEach(delegate(GameObject item){

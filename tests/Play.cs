@@ -16,9 +16,14 @@ namespace Tests
 		public readonly GameHost Host;
 		public string Screen;
 
-		public Play(int level = -1, int seed = 7)
+		public readonly string Prefs;
+
+		/// <summary>A new start of the game at a level (none for -1), on a new save file or on
+		/// the one given.</summary>
+		public Play(int level = -1, string prefs = null, int seed = 7)
 		{
-			PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "destiny-test-" + Guid.NewGuid() + ".txt");
+			Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "destiny-test-" + Guid.NewGuid() + ".txt");
+			PlayerPrefs.FilePath = Prefs;
 			Host = new GameHost(seed);
 			if (level >= 0) Screen = Host.Start(level);
 		}
@@ -27,6 +32,12 @@ namespace Tests
 		{
 			foreach (string c in commands) Screen = Host.Do(c);
 			return this;
+		}
+
+		/// <summary>A hero made on the creation screen, now in the town.</summary>
+		public static Play NewHero(string name = "Aria")
+		{
+			return new Play(3).Do("type 6 " + name, "click Continue", "wait 0.5");
 		}
 
 		public int Level { get { return Engine.LoadedLevel; } }

@@ -186,6 +186,7 @@ namespace UnityEngine
 		{
 			this.url = url;
 			task = new HttpClient { Timeout = TimeSpan.FromSeconds(4) }.GetStringAsync(url);
+			Engine.Downloads.Add(task);
 		}
 		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }

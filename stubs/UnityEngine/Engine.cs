@@ -25,6 +25,15 @@ namespace UnityEngine.Hosting
 		public static readonly List<string> Sounds = new List<string>();
 		public static readonly List<string> OpenedUrls = new List<string>();
 		public static bool QuitRequested;
+		internal static readonly List<System.Threading.Tasks.Task> Downloads = new List<System.Threading.Tasks.Task>();
+
+		/// <summary>Frames here take no real time, so a host lets a download that is under way
+		/// have up to this long before the next frame, as frames in real time would.</summary>
+		public static void AwaitDownloads(int milliseconds)
+		{
+			Downloads.RemoveAll(t => t.IsCompleted);
+			if (Downloads.Count > 0) System.Threading.Tasks.Task.WaitAny(Downloads.ToArray(), milliseconds);
+		}
 		public static int LoadedLevel { get; internal set; }
 		public static int LevelCount { get { return levels.Count; } }
 
@@ -32,7 +41,7 @@ namespace UnityEngine.Hosting
 		public static void Reset()
 		{
 			objects.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); routines.Clear(); levels.Clear();
-			Log.Clear(); Sounds.Clear(); OpenedUrls.Clear();
+			Log.Clear(); Sounds.Clear(); OpenedUrls.Clear(); Downloads.Clear();
 			QuitRequested = false; levelToLoad = -1; LoadedLevel = 0; building = 0;
 			Time.Reset(); Input.EndFrame(); GUI.Reset(); Physics.Reset(); AudioListener.volume = 1f;
 			AndroidJavaObject.Calls.Clear();
