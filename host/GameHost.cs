@@ -51,6 +51,7 @@ namespace Host
 					}
 					break;
 				case "tap": error = Tap(rest); break;
+				case "hold": error = Hold(rest); break;
 				case "wait":
 					float s;
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) error = "wait takes seconds";
@@ -82,17 +83,43 @@ namespace Host
 			return null;
 		}
 
-		/// <summary>A touch that begins, with mouse button 0, where the camera sees the object or
-		/// on the GUITexture of that name.</summary>
-		static string Tap(string name)
+		/// <summary>The middle of the enabled GUITexture of that name on the screen, if there is one.</summary>
+		static Vector3? OnScreen(string name)
 		{
-			Vector3? at = null;
 			foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
 				if (t.name == name && t.enabled)
 				{
 					Vector3 p = t.transform.position;
-					at = new Vector3(p.x * UnityEngine.Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * UnityEngine.Screen.height + t.pixelInset.y + t.pixelInset.height / 2, 0);
+					return new Vector3(p.x * UnityEngine.Screen.width + t.pixelInset.x + t.pixelInset.width / 2, p.y * UnityEngine.Screen.height + t.pixelInset.y + t.pixelInset.height / 2, 0);
 				}
+			return null;
+		}
+
+		/// <summary>"hold name seconds dx dy": a touch kept on the GUITexture of that name (a stick),
+		/// dx and dy pixels from its middle, for that long, then lifted.</summary>
+		string Hold(string args)
+		{
+			string[] a = args.Split(' ');
+			string name = a[0];
+			float seconds, dx = 0, dy = 0;
+			if (a.Length < 2 || !float.TryParse(a[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds)) return "hold takes a name, seconds, and an offset dx dy";
+			if (a.Length > 3) { dx = float.Parse(a[2], CultureInfo.InvariantCulture); dy = float.Parse(a[3], CultureInfo.InvariantCulture); }
+			Vector3? at = OnScreen(name);
+			if (at == null) return "no \"" + name + "\" on the screen to hold";
+			int frames = Math.Max(1, (int)Math.Round(seconds / Time.frameLength));
+			for (int i = 0; i <= frames && !Engine.QuitRequested; i++)
+			{
+				Input.SetTouch(at.Value + new Vector3(dx, dy, 0), i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary, 1);
+				Frames(1);
+			}
+			return null;
+		}
+
+		/// <summary>A touch that begins, with mouse button 0, where the camera sees the object or
+		/// on the GUITexture of that name.</summary>
+		static string Tap(string name)
+		{
+			Vector3? at = OnScreen(name);
 			if (at == null)
 			{
 				GameObject go = GameObject.Find(name);

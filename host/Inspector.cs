@@ -16,7 +16,7 @@ namespace Host
 		static readonly Dictionary<string, int> lengths = new Dictionary<string, int>
 		{
 			{ "storyImgs", 2 }, { "faceOps", 3 }, { "faceTextures", 3 }, { "spellIcons", 16 }, { "eqEmptyIcoL", 12 },
-			{ "card", 52 }, { "sfx", 6 }, { "invsfx", 4 }, { "storeSfx", 12 }, { "steps", 2 }, { "attackGrunts", 3 },
+			{ "card", 52 }, { "sfx", 6 }, { "invsfx", 5 }, { "storeSfx", 12 }, { "steps", 2 }, { "attackGrunts", 3 },
 		};
 		const int ItemNumbers = 121, Clips = 4, Styles = 2;
 

@@ -15,7 +15,8 @@ namespace Host
 		/// <summary>The custom styles of the game's skin: those named in the scripts first, the
 		/// others up to the index the scripts read (DroppedItem reads 28).</summary>
 		static readonly string[] styles = { "PlainText", "LightText", "LegendaryText", "BlackText", "InvItemLabel" };
-		const int PlayerLayer = 8, EnemyLayer = 9;
+		/// <summary>The hero is on "Ignore Raycast", so taps and the mobs' line of sight pass it.</summary>
+		const int PlayerLayer = 2;
 
 		static List<GameObject> made;
 
@@ -239,7 +240,7 @@ namespace Host
 			new object[] { "Callum", -12f, 8f }, new object[] { "Damian", -6f, 8f }, new object[] { "Luke", 0f, 8f }, new object[] { "Eric", 6f, 8f },
 			new object[] { "Bart", 12f, 8f }, new object[] { "Archmage Ean", -12f, 14f }, new object[] { "Billy", -6f, 14f }, new object[] { "David", 0f, 14f },
 			new object[] { "Rey", 6f, 14f }, new object[] { "Beggar", 12f, 14f }, new object[] { "Secret Door", -18f, 14f }, new object[] { "ArenaDoor", 18f, 14f },
-			new object[] { "Storage Chest", -18f, 8f }, new object[] { "???", 18f, 8f }, new object[] { "Dungeon Door", 0f, 20f },
+			new object[] { "Storage Chest", -15f, 8f }, new object[] { "???", 15f, 8f }, new object[] { "Dungeon Door", 0f, 17f },
 		};
 
 		static void Town()
@@ -250,6 +251,7 @@ namespace Host
 			Obj("QuestGen").AddComponent<QuestGenerator>();
 			foreach (object[] npc in townsfolk)
 				Box<BoxCollider>(Obj((string)npc[0], (float)npc[1], 0, (float)npc[2], "NPC"), 1, 2, 1);
+			for (int i = 0; i < 2; i++) Obj("Face" + i, 13 + 4 * i, 2, 11, "LULZ");
 			GameObject lake = Obj("Lake", -30, 0, -10);
 			Box<BoxCollider>(lake, 10, 1, 10).isTrigger = true;
 			lake.AddComponent<Swimmer>();
@@ -291,7 +293,6 @@ namespace Host
 		static GameObject Mob(string name)
 		{
 			GameObject mob = Obj(name, 0, 0, 0, "ENEMY");
-			mob.layer = EnemyLayer;
 			Box<CharacterController>(mob, 1, 2, 1);
 			mob.AddComponent<Animation>();
 			mob.AddComponent<NPCHandler>();

@@ -180,6 +180,7 @@ public class HUD : MonoBehaviour {
 		// Restores the spell hotkey saved on the player, so the cast button shows the right icon
 		// from the first frame.
 		tc.activeSpell = player.spellHotkey;
+		conswit.camControl.activeSpell = player.spellHotkey;
 		tc.spellCast.texture = spellIcons[player.spellHotkey];
 		
 		// pixelInset is measured from the GUITexture's own position, so starting at minus half the
@@ -466,6 +467,7 @@ public class HUD : MonoBehaviour {
 			if(GUI.Button(new Rect(ButtonWidth*4+60+(Screen.width-ButtonWidth*4-100)/2, Screen.height-70, (Screen.width-ButtonWidth*4-100)/2, 50), "Drop")){
 			  	player.RemoveItem(slotID);
 			  	AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);
+			  	itemName=string.Empty;
 				// The drop is saved at once, so the item stays gone after a reload.
 				destiny.SaveGame();
 			 }
@@ -1116,6 +1118,8 @@ public class HUD : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);	
 				Debug.Log("Equipped spell: "+SelectedSpell);
 				tc.activeSpell=SelectedSpell;
+				conswit.camControl.activeSpell=SelectedSpell;
+				player.spellHotkey=SelectedSpell;
 				tc.spellCast.texture=spellIcons[SelectedSpell];
 			}
 			}

@@ -589,6 +589,7 @@ public class NPCHandler : MonoBehaviour
 				if(GUI.Button(new Rect(Screen.width-260,Screen.height-70, 200, 64), "Drugs are bad") == true)
 				{
 					SecretActive = false;
+					hud.Menus = 0;
 					AudioSource.PlayClipAtPoint(storeSfx[2], GameObject.Find("Camera").transform.position);
 					inter.enabled = true;
 					UnPauseGame();

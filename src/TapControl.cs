@@ -79,9 +79,9 @@ public class TapControl : MonoBehaviour
 				}
 				else
 				{
-					// Townsfolk, enemies and loot are the Interactor's; anything else is ground.
+					// The hero walks towards whatever is tapped: the ground, or someone to talk to.
 					RaycastHit hit;
-					if(Physics.Raycast(cam.ScreenPointToRay(touch.position), out hit, 100) && hit.transform.tag != "NPC" && hit.transform.tag != "ENEMY" && hit.transform.tag != "LOOT")
+					if(Physics.Raycast(cam.ScreenPointToRay(touch.position), out hit, 100))
 					{
 						targetLocation = hit.point;
 						moving = true;

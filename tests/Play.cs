@@ -40,6 +40,21 @@ namespace Tests
 			return new Play(3).Do("type 6 " + name, "click Continue", "wait 0.5");
 		}
 
+		/// <summary>A new hero in the town, past the rating prompt if it came up.</summary>
+		public static Play InTown()
+		{
+			Play play = NewHero();
+			return play.Screen.Contains("Maybe later") ? play.Do("click Maybe later") : play;
+		}
+
+		/// <summary>A line typed into the developer console (F6 with Escape).</summary>
+		public Play Console(string line)
+		{
+			return Do("key F6 Escape", "type 1 " + line, "click Submit");
+		}
+
+		public Vector3 Position(string name) { return GameObject.Find(name).transform.position; }
+
 		public int Level { get { return Engine.LoadedLevel; } }
 		public T Find<T>(string name) where T : Component { return GameObject.Find(name).GetComponent<T>(); }
 		public Player Player { get { return Find<Player>("PlayerScript"); } }

@@ -171,8 +171,8 @@ namespace UnityEngine
 		public void Stop() { playing = null; }
 		void Start(AnimationState s)
 		{
+			if (playing != s) Engine.Sounds.Add("anim " + name + ":" + s.name);
 			playing = s; startedAt = Time.time;
-			Engine.Sounds.Add("anim " + name + ":" + s.name);
 		}
 		internal override void AfterClone() { states = new Dictionary<string, AnimationState>(); playing = null; }
 	}

@@ -122,7 +122,9 @@ namespace UnityEngine
 			foreach (Collider c in Object.FindObjectsOfType(typeof(Collider))) if (c.Live) yield return c;
 		}
 
-		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, -1); }
+		/// <summary>Every layer but 2, "Ignore Raycast".</summary>
+		public const int DefaultRaycastLayers = ~(1 << 2);
+		public static bool Raycast(Ray ray, out RaycastHit hit, float distance) { return Raycast(ray, out hit, distance, DefaultRaycastLayers); }
 		/// <summary>The nearest enabled collider of an active object in the layer mask.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hit, float distance, int layerMask)
 		{
@@ -138,7 +140,7 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, -1); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, DefaultRaycastLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask)
 		{
 			return Raycast(new Ray(start, end - start), out hit, Vector3.Distance(start, end), layerMask);
