@@ -2798,6 +2798,61 @@ public class NPCHandler : MonoBehaviour
 	#endregion
 	
 	#region Trunk
+	private int stashSlot = -1;
+	
+	/// <summary>
+	/// An unlocked chest's stash, drawn like the bag grid: the picked item can be taken back into
+	/// the bag, and leaves the chest only when AddItem found room for it.
+	/// </summary>
+	void StashWin(int chest)
+	{
+		string[] stored = new string[] {player.storage1, player.storage2, player.storage3}[chest].Split("|"[0]);
+		if(stashSlot >= 0 && stashSlot < stored.Length && stored[stashSlot] != string.Empty)
+		{
+			GUI.Label(new Rect(ButtonWidth*4+75, 160, Screen.width, 20), stored[stashSlot].Split(","[0])[0], "InvItemLabel");
+			if(GUI.Button(new Rect(ButtonWidth*4+60, Screen.height - 70, ((Screen.width-ButtonWidth*4-100)/2), 50), "Take") == true)
+			{
+				string bag = player.playerItems;
+				player.AddItem(stored[stashSlot]);
+				if(player.playerItems != bag)
+				{
+					List<string> left = new List<string>(stored);
+					left.RemoveAt(stashSlot);
+					string rest = string.Join("|", left.ToArray());
+					if(chest == 0)
+						player.storage1 = rest;
+					else if(chest == 1)
+						player.storage2 = rest;
+					else
+						player.storage3 = rest;
+					AudioSource.PlayClipAtPoint(storeSfx[0], GameObject.Find("Camera").transform.position);
+				}
+				stashSlot = -1;
+			}
+		}
+		for (int i = 0; i < InvRows; i++)
+		{
+			for (int j = 0; j < InvCols; j++)
+			{
+				int n = j + (i * InvCols);
+				Rect cell = new Rect(50 + (j * ButtonWidth), 150 + (i * (ButtonHeight - 10)), ButtonWidth, ButtonHeight - 10);
+				if(n < stored.Length && stored[n] != string.Empty)
+				{
+					string[] item = stored[n].Split(","[0]);
+					if(GUI.Button(cell, itemIcons[Convert.ToInt32(item[1])], InvButtonz[Convert.ToInt32(item[7])]) == true)
+					{
+						AudioSource.PlayClipAtPoint(storeSfx[3], GameObject.Find("Camera").transform.position);
+						stashSlot = n;
+					}
+				}
+				else
+				{
+					GUI.Label(cell, string.Empty, InvButton);
+				}
+			}
+		}
+	}
+	
 	void TrunkWin(int winID)
 	{
 		if(Input.GetKey(KeyCode.Escape))
@@ -2820,7 +2875,7 @@ public class NPCHandler : MonoBehaviour
 			{
 				if(storageStatus[0] == 1)
 				{
-					
+					StashWin(0);
 				}
 				else
 				{
@@ -2844,7 +2899,7 @@ public class NPCHandler : MonoBehaviour
 			{
 				if(storageStatus[1] == 1)
 				{
-					
+					StashWin(1);
 				}
 				else
 				{
@@ -2885,7 +2940,7 @@ public class NPCHandler : MonoBehaviour
 			{
 				if(storageStatus[2] == 1)
 				{
-					
+					StashWin(2);
 				}
 				else
 				{

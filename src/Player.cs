@@ -2232,6 +2232,8 @@ public class Player : MonoBehaviour {
 				storage1 = steveThrower;
 				
 			}
+			// A stored item leaves the bag.
+			RemoveItem(InvIndex);
 			
 		}else if (storage == 1 && PlayerPrefs.GetInt("storage2status") == 1) {
 	
@@ -2251,7 +2253,9 @@ public class Player : MonoBehaviour {
 				
 				storage2 = steveThrower;
 				
-			}			
+			}
+			// A stored item leaves the bag.
+			RemoveItem(InvIndex);			
 			
 		
 		}else if (storage == 2 && PlayerPrefs.GetInt("storage3status") == 1) {
@@ -2273,7 +2277,9 @@ public class Player : MonoBehaviour {
 				
 				storage3 = steveThrower;
 				
-			}	
+			}
+			// A stored item leaves the bag.
+			RemoveItem(InvIndex);	
 				
 			
 		}
