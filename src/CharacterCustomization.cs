@@ -194,7 +194,7 @@ public class CharacterCustomization : MonoBehaviour
 			}
 			
 			//Quests.
-			PlayerPrefs.SetString("questData", ";100000;25000;1;75;;Quill the Warden;Defeat Quill the Warden;2;0;0");
+			PlayerPrefs.SetString("questData", ";100000;25000;1;75;;Tyler the Creator;Defeat Tyler the Creator;2;0;0");
 			
 			PlayerPrefs.SetInt("likedCS", 0);
 			PlayerPrefs.SetInt("likedDestiny", 0);

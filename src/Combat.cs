@@ -146,7 +146,7 @@ public class Combat : MonoBehaviour {
             this.NPCDex = nh.Dex;
             
             //Archer Attack.
-            if(nh.mobID == 0 && me.name != "Quill the Warden")
+            if(nh.mobID == 0 && me.name != "Tyler the Creator")
             {                
                 GameObject ar = Instantiate(arrow, me.position, me.rotation) as GameObject;
                 // Stops the projectile from colliding with the creature that fired it.
@@ -212,7 +212,7 @@ public class Combat : MonoBehaviour {
                 
                 AudioSource.PlayClipAtPoint(spiderAtk, me.position);
             }
-            else if (nh.gameObject.name == "Quill the Warden")
+            else if (nh.gameObject.name == "Tyler the Creator")
             {
                 DmgAmt = (int)(2 + UnityEngine.Random.Range(2f, 3f) * nh.Str);
                 DmgAmt -= PlayerDefValue/10;
@@ -221,16 +221,16 @@ public class Combat : MonoBehaviour {
                 if (DmgAmt < 0)
                     DmgAmt = 0;
                 
-                Debug.Log(DmgAmt);
+                p.DeductHealth(DmgAmt);
             }
             
             //Sound for the special effects.
-            if (me.GetComponent<NPCHandler>().mobID == 0 && me.name != "Quill the Warden")
+            if (me.GetComponent<NPCHandler>().mobID == 0 && me.name != "Tyler the Creator")
             {
                 AudioSource.PlayClipAtPoint(bowSwish, me.position);
             }
             
-            if(me.GetComponent<NPCHandler>().mobID == 1 || me.name == "Quill the Warden")
+            if(me.GetComponent<NPCHandler>().mobID == 1 || me.name == "Tyler the Creator")
             {
                 AudioSource.PlayClipAtPoint(swordClash, target.position);
             }

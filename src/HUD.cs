@@ -1172,6 +1172,8 @@ public class HUD : MonoBehaviour {
             		myList.RemoveAt(questID);
             		string[] arr = myList.ToArray();
 					player.questData = string.Join("|", arr);
+					// The selection goes with the quest, so a second click can't remove another.
+					questName = string.Empty;
 				}
 			}
 			string[] qType = new string[]{
@@ -1187,7 +1189,7 @@ public class HUD : MonoBehaviour {
 				foreach(string tmp in quests) {
 					// Quest fields are separated by ';'. Field 1 is the gold, 2 the XP, 3 the kind
 					// ("1" for defeat), 4 the dungeon level, 5 the item, 6 the target, 7 the
-					// title, 8 the giver code, 9 the completion flag and 10 the id.
+					// title, 8 the giver code, 9 the completion flag and 10 the place it was given.
 					string[] tmpQ = tmp.Split(new char[]{';'});
 					// Quests are stacked as 100 px buttons, so the list grows downward without a
 					// limit.
@@ -1217,7 +1219,7 @@ public class HUD : MonoBehaviour {
 							questStatus+=" - Given by: Rey";
 							isMainQuest=true;
 						}
-						questID = Convert.ToInt32(tmpQ[10]);
+						questID = index;
 						Debug.Log(questID);
 						//Quest Rewards
 						questRewards = "Gold Reward: "+tmpQ[1]+"\n"+"Experience Reward: "+tmpQ[2];

@@ -94,7 +94,7 @@ public class MobSpawner : MonoBehaviour
 							target.transform.parent = clone.transform;
 							
 							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
-							questHandler.questID = System.Convert.ToInt32(quest[10]);
+							questHandler.questID = q;
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;
@@ -110,7 +110,7 @@ public class MobSpawner : MonoBehaviour
 							target.transform.parent = clone.transform;
 							
 							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
-							questHandler.questID = System.Convert.ToInt32(quest[10]);
+							questHandler.questID = q;
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;

@@ -778,32 +778,18 @@ public class NPCHandler : MonoBehaviour
 		string[] qd = player.questData.Split("|"[0]);
 		string[] cq = crystalQuest.Split(";"[0]);
 		
-		// Records with an empty text are skipped. A leading '|' left when the first quest is
-		// appended to an empty log produces one such entry.
-		foreach(string qud in qd)
+		// Only this giver's record sets the flags and questID, its place in the log; a done fetch
+		// quest also needs its item in the bag.
+		itemQuest = false;
+		for(int q = 0; q < qd.Length; q++)
 		{
-			if(qud != string.Empty)
+			string[] tqd = qd[q].Split(";"[0]);
+			if(qd[q] != string.Empty && tqd[8] == "0")
 			{
-				string[] tqd = qud.Split(";"[0]);
-				if(tqd[8] == "0")
-				{
-					questExists = true;
-					if(tqd[3] == "0")
-					{
-						itemQuest = true;
-					}
-				}
-				if(questExists == true && tqd[9] == "1")
-				{
-					hasItem = true;
-					if(player.CheckForItem(tqd[5]) == false && itemQuest == true)
-					{
-						hasItem = false;
-					}
-				}
-				// questID is overwritten by every record, so after the loop it holds the index
-				// from the last non-empty record.
-				questID = Convert.ToInt32(tqd[10]);
+				questExists = true;
+				itemQuest = tqd[3] == "0";
+				hasItem = tqd[9] == "1" && (itemQuest == false || player.CheckForItem(tqd[5]));
+				questID = q;
 			}
 		}
 		
@@ -811,8 +797,6 @@ public class NPCHandler : MonoBehaviour
 		{
 			if(hasItem == true)
 			{
-				// Field 10 is used as a position in qd. That needs the stored index to still match
-				// the record's place after earlier quests are removed.
 				string[] csq = qd[questID].ToString().Split(";"[0]);
 				
 				GUI.Label(new Rect(70,100,Screen.width-140, Screen.height-200),"I see you have completed your task! That is very good news indeed! Here is your reward as promised.\n\nRewards:\nGold: " + csq[1] + "\nExperience: " + csq[2], "PlainText");
@@ -839,8 +823,8 @@ public class NPCHandler : MonoBehaviour
 					player.AddXP(Convert.ToInt32(csq[2]));
 					
 					
-					// Removing the record drops the quest from the log. The remaining records keep
-					// the field 10 values they were written with.
+					// Removing the record drops the quest from the log; the others are found by
+					// their place, so they move up with it.
 					List<string> newQuests = new List<string>(qd); // Convert into a List, since lists are more "intuitive"
 					newQuests.RemoveAt(questID); // Remove the item using removeAt so it removes based on index
 					string[] backToArray = newQuests.ToArray(); // Convert back to an array
@@ -877,15 +861,14 @@ public class NPCHandler : MonoBehaviour
 				inter.enabled = true;
 				UnPauseGame();
 			}
-			// Three entries means the log is full. When the log starts empty, the leading empty
-			// entry counts, so this allows two quests.
+			// Three entries means the log is full: the main quest and one from each giver.
 			if(qd.Length != 3)
 			{
 				if(GUI.Button(new Rect(70, Screen.height-70, 350, 64), "Accept") == true)
 				{
-					// Appends the giver id 0, the done flag 0, and the record's position, which is
-					// the current entry count.
-					player.questData += "|" + crystalQuest + ";0;0;" + qd.Length.ToString();
+					// Appends the giver id 0, the done flag 0, and the record's position; the first
+					// record of an empty log needs no separator.
+					player.questData += (player.questData == string.Empty ? crystalQuest + ";0;0;0" : "|" + crystalQuest + ";0;0;" + qd.Length.ToString());
 				}
 			}
 			else
@@ -917,28 +900,16 @@ public class NPCHandler : MonoBehaviour
 		string[] qd = player.questData.Split("|"[0]);
 		string[] cq = davidQuest.Split(";"[0]);
 		
-		foreach(string qud in qd)
+		itemQuest = false;
+		for(int q = 0; q < qd.Length; q++)
 		{
-			if(qud != string.Empty)
+			string[] tqd = qd[q].Split(";"[0]);
+			if(qd[q] != string.Empty && tqd[8] == "1")
 			{
-				string[] tqd = qud.Split(";"[0]);
-				if(tqd[8] == "1")
-				{
-					questExists = true;
-					if(tqd[3] == "0")
-					{
-						itemQuest = true;
-					}
-				}
-				if(questExists == true && tqd[9] == "1")
-				{
-					hasItem = true;
-					if(player.CheckForItem(tqd[5]) == false && itemQuest == true)
-					{
-						hasItem = false;
-					}
-				}
-				questID = Convert.ToInt32(tqd[10]);
+				questExists = true;
+				itemQuest = tqd[3] == "0";
+				hasItem = tqd[9] == "1" && (itemQuest == false || player.CheckForItem(tqd[5]));
+				questID = q;
 			}
 		}
 		
@@ -1011,7 +982,7 @@ public class NPCHandler : MonoBehaviour
 				if(GUI.Button(new Rect(70, Screen.height-70, 350, 64), "Accept") == true)
 				{
 					// Giver id 1 marks the record as David's, so CrystalWin never claims it.
-					player.questData += "|" + davidQuest + ";1;0;" + qd.Length.ToString();
+					player.questData += (player.questData == string.Empty ? davidQuest + ";1;0;0" : "|" + davidQuest + ";1;0;" + qd.Length.ToString());
 				}
 			}
 			else
@@ -1036,20 +1007,14 @@ public class NPCHandler : MonoBehaviour
 		// Unlike the other quest dialogs, this declares a local questID, so the field stays
 		// untouched.
 		int questID = 0;
-		foreach(string qud in qd)
+		for(int q = 0; q < qd.Length; q++)
 		{
-			if(qud != string.Empty)
+			string[] tqd = qd[q].Split(";"[0]);
+			if(qd[q] != string.Empty && tqd[8] == "2")
 			{
-				string[] tqd = qud.Split(";"[0]);
-				if(tqd[8] == "2")
-				{
-					questExists = true;
-					if(tqd[9] == "1")
-					{
-						hasItem = true;
-					}
-				}
-				questID = Convert.ToInt32(tqd[10]);
+				questExists = true;
+				hasItem = tqd[9] == "1";
+				questID = q;
 			}
 		}
 		
@@ -1065,7 +1030,7 @@ public class NPCHandler : MonoBehaviour
 					player.AddXP(Convert.ToInt32(csq[2]));
 					// The reward is a hand-written item record in the same comma format the shops
 					// parse. SecretActive checks for it by its name.
-					player.AddItem("Ring of Secrets,21,9,0,0,1,100:20");
+					player.AddItem("Ring of Secrets,21,9,0,0,1,100:20,0");
 					
 					
 					List<string> newQuests = new List<string>(qd); // Convert into a List, since lists are more "intuitive"

@@ -15,11 +15,14 @@ public class QuestHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// When the guardian is destroyed, marks quest questID in p.questData and, for a fetch quest,
-	/// drops its item just below the guardian.
+	/// When the guardian is destroyed after dying, marks quest questID in p.questData and, for a
+	/// fetch quest, drops its item just below the guardian. A guardian still alive, removed with
+	/// its floor, leaves the quest open.
 	/// </summary>
 	void OnDestroy()
 	{
+		if(GetComponent<NPCHandler>().alive)
+			return;
 		quests = p.questData.Split('|');
 		questData = quests[questID].ToString().Split(';');
 		if(questData[3] == "0")
@@ -28,7 +31,7 @@ public class QuestHandler : MonoBehaviour
 				iconID = "114";
 			else
 				iconID = "115";
-			p.DropItem(questData[5] + "," + iconID + ",9,0,0,1,100:20", new Vector3(transform.position.x, transform.position.y - 1.0f, transform.position.z));
+			p.DropItem(questData[5] + "," + iconID + ",9,0,0,1,100:20,0", new Vector3(transform.position.x, transform.position.y - 1.0f, transform.position.z));
 			Debug.Log("Quest item dropped!");
 		}
 		questData[9] = "1";

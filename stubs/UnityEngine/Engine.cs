@@ -244,11 +244,20 @@ namespace UnityEngine.Hosting
 			GameObject go = obj as GameObject;
 			if (go != null)
 			{
-				foreach (Transform child in go.transform.children.ToArray()) DestroyNow(child.gameObject);
-				foreach (Component c in go.components.ToArray()) DestroyNow(c);
-				go.destroyed = true;
+				// Every script of the object and its children hears OnDestroy while all their
+				// components are still there; then they all go.
+				List<GameObject> tree = new List<GameObject>();
+				Collect(go, tree);
+				foreach (GameObject g in tree)
+					foreach (Component c in g.components.ToArray())
+						if (c is MonoBehaviour && ((MonoBehaviour)c).awoken && !c.destroyed) Call((MonoBehaviour)c, "OnDestroy");
+				foreach (GameObject g in tree)
+				{
+					foreach (Component c in g.components) c.destroyed = true;
+					g.destroyed = true;
+					objects.Remove(g);
+				}
 				if (go.transform.parent != null) go.transform.parent.children.Remove(go.transform);
-				objects.Remove(go);
 				return;
 			}
 			Component comp = obj as Component;
@@ -261,6 +270,12 @@ namespace UnityEngine.Hosting
 				return;
 			}
 			obj.destroyed = true;
+		}
+
+		static void Collect(GameObject go, List<GameObject> tree)
+		{
+			tree.Add(go);
+			foreach (Transform child in go.transform.children) Collect(child.gameObject, tree);
 		}
 
 		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)

@@ -44,10 +44,10 @@ namespace UnityEngine
 		internal bool Overlaps(Collider o)
 		{
 			Vector3 a = Min, b = Max, c = o.Min, d = o.Max;
-			return a.x <= d.x && b.x >= c.x && a.y <= d.y && b.y >= c.y && a.z <= d.z && b.z >= c.z;
+			return a.x < d.x && b.x > c.x && a.y < d.y && b.y > c.y && a.z < d.z && b.z > c.z;
 		}
 		/// <summary>Distance along the ray to where it enters the box, or -1; a ray starting inside
-		/// does not hit.</summary>
+		/// or only grazing a face does not hit.</summary>
 		internal float Enter(Ray ray)
 		{
 			float tmin = 0f, tmax = float.MaxValue;
@@ -55,12 +55,12 @@ namespace UnityEngine
 			for (int i = 0; i < 3; i++)
 			{
 				float o = ray.origin[i], d = ray.direction[i];
-				if (Math.Abs(d) < 1e-8f) { if (o < a[i] || o > b[i]) return -1; continue; }
+				if (Math.Abs(d) < 1e-8f) { if (o <= a[i] || o >= b[i]) return -1; continue; }
 				float t1 = (a[i] - o) / d, t2 = (b[i] - o) / d;
 				if (t1 > t2) { float t = t1; t1 = t2; t2 = t; }
 				if (t1 > tmin) tmin = t1;
 				if (t2 < tmax) tmax = t2;
-				if (tmin > tmax) return -1;
+				if (tmin >= tmax) return -1;
 			}
 			bool inside = ray.origin.x > a.x && ray.origin.x < b.x && ray.origin.y > a.y && ray.origin.y < b.y && ray.origin.z > a.z && ray.origin.z < b.z;
 			return inside ? -1 : tmin;
