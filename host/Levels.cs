@@ -255,7 +255,7 @@ namespace Host
 			GameObject lake = Obj("Lake", -30, 0, -10);
 			Box<BoxCollider>(lake, 10, 1, 10).isTrigger = true;
 			lake.AddComponent<Swimmer>();
-			GameObject portal = Obj("Portal", 20, 0, -4);
+			GameObject portal = Obj("Portal", 10, 0, 2);
 			Box<BoxCollider>(portal, 2, 2, 2).isTrigger = true;
 			portal.AddComponent<Portal>();
 		}
@@ -278,7 +278,7 @@ namespace Host
 			GameObject down = Obj("StairsDown", 0, 0, 30);
 			Box<BoxCollider>(down, 3, 2, 3).isTrigger = true;
 			down.AddComponent<DescendDungeon>();
-			GameObject up = Obj("StairsUp", 0, 0, -8);
+			GameObject up = Obj("StairsUp", -8, 0, -2);
 			Box<BoxCollider>(up, 3, 2, 3).isTrigger = true;
 			up.AddComponent<AcsendDungeon>();
 			for (int i = 0; i < 2; i++)

@@ -14,10 +14,9 @@ public class DescendDungeon : MonoBehaviour {
 	public Destiny destiny;
 	
 	/// <summary>
-	/// Starts true, so the prompt is drawn until it is dismissed, even before the trigger is
-	/// entered.
+	/// Set when the stairs' trigger is entered; the prompt is drawn until it is dismissed.
 	/// </summary>
-	public bool inDescendTrigger = true;
+	public bool inDescendTrigger = false;
 	
 	// Setup
 	void Start(){

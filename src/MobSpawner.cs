@@ -167,7 +167,7 @@ public class MobSpawner : MonoBehaviour
 			clone.name = "Dark Knight";
 		// Index 2 is named differently here than in the initial spawn.
 		if(mobIndex == 2)
-			clone.name = "Necromancer";
+			clone.name = "Pyromage";
 		if(mobIndex == 3)
 			clone.name = "Giant Spider";
 		

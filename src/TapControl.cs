@@ -95,8 +95,8 @@ public class TapControl : MonoBehaviour
 		{
 			Vector3 toTarget = targetLocation - thisTransform.position;
 			toTarget.y = 0;
-			// Within half a unit the walk ends.
-			if(toTarget.magnitude < 0.5f)
+			// Within a tenth of a unit the walk ends, so a hero sent onto the stairs stands on them.
+			if(toTarget.magnitude < 0.1f)
 				Stop();
 			else
 			{
