@@ -11,7 +11,7 @@ namespace Host
 	static class Levels
 	{
 		static readonly string[] names = { "Splash", "MainMenu", "Intro", "CharacterCreation", "Town", "Dungeon",
-			"LoadingCreation", "LoadingDungeon", "LoadingMenu", "LoadingTown", "Credits" };
+			"LoadingCreation", "LoadingDungeon", "LoadingMenu", "LoadingTown", "Credits", "Blackjack" };
 		/// <summary>The custom styles of the game's skin: those named in the scripts first, the
 		/// others up to the index the scripts read (DroppedItem reads 28).</summary>
 		static readonly string[] styles = { "PlainText", "LightText", "LegendaryText", "BlackText", "InvItemLabel" };
@@ -46,6 +46,7 @@ namespace Host
 				case 4: Town(); break;
 				case 5: Dungeon(); break;
 				case 10: Camera(new Vector3(0, 1, -10), Vector3.zero); Obj("Credits").AddComponent<Credits>(); break;
+				case 11: Camera(new Vector3(0, 1, -10), Vector3.zero); Save(); Obj("Blackjack").AddComponent<BlackjackMinigame>(); break;
 				default: Camera(new Vector3(0, 1, -10), Vector3.zero); Obj("LoadingScreen").AddComponent<LoadingScreen>(); break;
 			}
 			Inspector.Fill(made);

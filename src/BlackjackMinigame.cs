@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class BlackjackMinigame : MonoBehaviour
 {
@@ -10,6 +11,10 @@ public class BlackjackMinigame : MonoBehaviour
     private float betAmount = 2f;
     private int betInt;
     public bool playing;
+    private List<int> deck = new List<int>();
+    private List<int> playerHand = new List<int>();
+    private List<int> dealerHand = new List<int>();
+    private string result = string.Empty;
 
     // Use this for initialization
     void Start ()
@@ -67,11 +72,104 @@ public class BlackjackMinigame : MonoBehaviour
                     // The floored float converts exactly. Gold is deducted as soon as the bet is
                     // placed, and clearing betting hides these controls.
                     player.DeductGold(System.Convert.ToInt32(betAmount));
+                    betInt = System.Convert.ToInt32(betAmount);
+                    Deal();
                     playing = true;
                     betting = false;
                 }
             }
+            else if (playing)
+            {
+                // The dealer's cards on top, only the first one shown until the round ends; the
+                // player's cards and total below.
+                GUI.Label(new Rect(50, 60, 300, 30), "Dealer" + (result != string.Empty ? ": " + Total(dealerHand) : string.Empty), "PlainText");
+                for (int i = 0; i < dealerHand.Count; i++)
+                {
+                    if (i == 0 || result != string.Empty)
+                        GUI.DrawTexture(new Rect(50 + i * 90, 90, 80, 110), card[dealerHand[i]]);
+                    else
+                        GUI.Box(new Rect(50 + i * 90, 90, 80, 110), string.Empty);
+                }
+                GUI.Label(new Rect(50, 215, 300, 30), "You: " + Total(playerHand), "PlainText");
+                for (int i = 0; i < playerHand.Count; i++)
+                    GUI.DrawTexture(new Rect(50 + i * 90, 245, 80, 110), card[playerHand[i]]);
+                if (result == string.Empty)
+                {
+                    if (GUI.Button(new Rect(50, Screen.height - 75, 200, 64), "Hit"))
+                    {
+                        playerHand.Add(Draw());
+                        if (Total(playerHand) > 21)
+                            result = "Bust! You lose " + betInt + " gold.";
+                    }
+                    // The dealer draws to 17; a win pays twice the bet back and a push returns it.
+                    if (GUI.Button(new Rect(Screen.width - 230, Screen.height - 75, 200, 64), "Stand"))
+                    {
+                        while (Total(dealerHand) < 17)
+                            dealerHand.Add(Draw());
+                        if (Total(dealerHand) > 21 || Total(playerHand) > Total(dealerHand))
+                        {
+                            player.AddGold(betInt * 2);
+                            result = "You win " + (betInt * 2) + " gold!";
+                        }
+                        else if (Total(playerHand) == Total(dealerHand))
+                        {
+                            player.AddGold(betInt);
+                            result = "Push! Your " + betInt + " gold is returned.";
+                        }
+                        else
+                            result = "The dealer wins, you lose " + betInt + " gold.";
+                    }
+                }
+                else
+                {
+                    GUI.Label(new Rect(300, Screen.height - 150, Screen.width - 350, 64), result, "BlackText");
+                    if (GUI.Button(new Rect(Screen.width - 230, Screen.height - 75, 200, 64), "Continue"))
+                    {
+                        playing = false;
+                        betting = true;
+                    }
+                }
+            }
         }
 
+    }
+
+    /// <summary>
+    /// A fresh shuffled deck of 52, one card texture a card, and two cards each.
+    /// </summary>
+    private void Deal ()
+    {
+        deck.Clear();
+        for (int i = 0; i < 52; i++)
+            deck.Insert(Random.Range(0, deck.Count + 1), i);
+        playerHand = new List<int> { Draw(), Draw() };
+        dealerHand = new List<int> { Draw(), Draw() };
+        result = string.Empty;
+    }
+
+    private int Draw ()
+    {
+        int c = deck[deck.Count - 1];
+        deck.RemoveAt(deck.Count - 1);
+        return c;
+    }
+
+    /// <summary>
+    /// Cards 0-12 of each suit are ace, 2-10, jack, queen, king; an ace counts 11 unless that
+    /// goes over 21.
+    /// </summary>
+    private int Total (List<int> hand)
+    {
+        int total = 0, aces = 0;
+        foreach (int c in hand)
+        {
+            int rank = c % 13;
+            if (rank == 0)
+                aces++;
+            total += rank == 0 ? 11 : rank >= 9 ? 10 : rank + 1;
+        }
+        while (total > 21 && aces-- > 0)
+            total -= 10;
+        return total;
     }
 }
