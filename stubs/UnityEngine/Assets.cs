@@ -51,7 +51,6 @@ namespace UnityEngine
 		void Resize(int w, int h) { width = w; height = h; pixels = new Color[w * h]; }
 		public Color GetPixel(int x, int y) { return pixels[Mathf.Clamp(y, 0, height - 1) * width + Mathf.Clamp(x, 0, width - 1)]; }
 		public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) pixels[y * width + x] = c; }
-		public Color[] GetPixels() { return (Color[])pixels.Clone(); }
 		public void SetPixels(Color[] colors) { Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length)); }
 		public void Apply() { }
 		public void Compress(bool highQuality) { }
@@ -110,7 +109,6 @@ namespace UnityEngine
 			get { if (!own) { shared = new Material { name = shared.name, color = shared.color, mainTexture = shared.mainTexture }; own = true; } return shared; }
 			set { shared = value; own = true; }
 		}
-		public Material sharedMaterial { get { return shared; } set { shared = value; own = false; } }
 	}
 	public class MeshRenderer : Renderer { }
 	public class SkinnedMeshRenderer : Renderer { }
@@ -126,10 +124,6 @@ namespace UnityEngine
 
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
-		public float volume = 1f;
-		public void Play() { Played(clip); }
-		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { Played(clip); }
 		public void PlayOneShot(AudioClip clip, float volumeScale) { Played(clip); }
 		public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { Played(clip); }
@@ -158,17 +152,14 @@ namespace UnityEngine
 				return s;
 			}
 		}
-		public string Playing { get { return isPlaying ? playing.name : null; } }
 		public bool isPlaying { get { return playing != null && (Time.time - startedAt) * playing.speed < playing.length; } }
 		public bool Play(string name) { Start(this[name]); return true; }
-		public bool Play() { return playing != null && Play(playing.name); }
 		/// <summary>A clip already playing goes on; another starts.</summary>
 		public void CrossFade(string name)
 		{
 			if (isPlaying && playing.name == name) return;
 			Start(this[name]);
 		}
-		public void Stop() { playing = null; }
 		void Start(AnimationState s)
 		{
 			if (playing != s) Engine.Sounds.Add("anim " + name + ":" + s.name);
@@ -184,17 +175,11 @@ namespace UnityEngine
 		readonly Task<string> task;
 		public WWW(string url)
 		{
-			this.url = url;
 			task = new HttpClient { Timeout = TimeSpan.FromSeconds(4) }.GetStringAsync(url);
 			Engine.Downloads.Add(task);
 		}
-		public string url { get; private set; }
 		public bool isDone { get { return task.IsCompleted; } }
 		public string text { get { return task.IsCompletedSuccessfully ? task.Result : ""; } }
-		public string error
-		{
-			get { return !task.IsCompleted || task.IsCompletedSuccessfully ? null : task.Exception == null ? "timeout" : task.Exception.InnerException.Message; }
-		}
 	}
 
 	/// <summary>A plain stand-in of the Android bridge: it makes no Java call and records each

@@ -286,10 +286,6 @@ namespace UnityEngine.Hosting
 			Advance(r);
 			return r.handle;
 		}
-		internal static void StopCoroutines(MonoBehaviour owner)
-		{
-			foreach (Routine r in routines.ToArray()) if (r.owner == owner) { routines.Remove(r); r.handle.done = true; }
-		}
 		static void RunRoutines()
 		{
 			foreach (Routine r in routines.ToArray())
@@ -351,10 +347,9 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1f;
-		public static int frameCount { get; private set; }
 		public const float frameLength = 1f / 30f;
-		internal static void Advance() { deltaTime = frameLength * timeScale; time += deltaTime; frameCount++; }
-		internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1f; frameCount = 0; }
+		internal static void Advance() { deltaTime = frameLength * timeScale; time += deltaTime; }
+		internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1f; }
 	}
 
 	public static class Debug

@@ -14,22 +14,12 @@ namespace UnityEngine
 		public GUIContent() { }
 		public GUIContent(string text) { this.text = text ?? ""; }
 		public GUIContent(Texture image) { this.image = image; }
-		public GUIContent(string text, Texture image) { this.text = text ?? ""; this.image = image; }
 		public override string ToString() { return text != "" || image == null ? text : "[" + image.name + "]"; }
-	}
-
-	public class GUIStyleState
-	{
-		public Color textColor = Color.white;
-		public Texture2D background;
 	}
 
 	public class GUIStyle
 	{
 		public string name = "";
-		public GUIStyleState normal = new GUIStyleState();
-		public int fontSize;
-		public bool wordWrap;
 		public GUIStyle() { }
 		public GUIStyle(string name) { this.name = name; }
 		/// <summary>A style name, looked up in the current skin's custom styles.</summary>
@@ -112,41 +102,23 @@ namespace UnityEngine
 
 		public static void Label(Rect r, string text) { Add("label", r, text, null, false); }
 		public static void Label(Rect r, string text, GUIStyle style) { Add("label", r, text, style, false); }
-		public static void Label(Rect r, Texture image) { Add("label", r, Name(image), null, false); }
 		public static void Label(Rect r, Texture image, GUIStyle style) { Add("label", r, Name(image), style, false); }
-		public static void Label(Rect r, GUIContent c) { Add("label", r, c.ToString(), null, false); }
-		public static void Label(Rect r, GUIContent c, GUIStyle style) { Add("label", r, c.ToString(), style, false); }
 		public static void Box(Rect r, string text) { Add("box", r, text, null, false); }
-		public static void Box(Rect r, string text, GUIStyle style) { Add("box", r, text, style, false); }
-		public static void Box(Rect r, Texture image) { Add("box", r, Name(image), null, false); }
-		public static void Box(Rect r, Texture image, GUIStyle style) { Add("box", r, Name(image), style, false); }
 		public static void DrawTexture(Rect r, Texture image) { Add("texture", r, Name(image), null, false); }
 
 		public static bool Button(Rect r, string text) { return Button(r, new GUIContent(text), null); }
 		public static bool Button(Rect r, string text, GUIStyle style) { return Button(r, new GUIContent(text), style); }
-		public static bool Button(Rect r, Texture image) { return Button(r, new GUIContent(image), null); }
 		public static bool Button(Rect r, Texture image, GUIStyle style) { return Button(r, new GUIContent(image), style); }
-		public static bool Button(Rect r, GUIContent c) { return Button(r, c, null); }
 		public static bool Button(Rect r, GUIContent c, GUIStyle style) { return Add("button", r, c.ToString(), style, true) is bool; }
 
-		public static bool Toggle(Rect r, bool value, string text) { return Toggle(r, value, text, null); }
-		public static bool Toggle(Rect r, bool value, string text, GUIStyle style)
+		public static bool Toggle(Rect r, bool value, string text)
 		{
-			return Add("toggle", r, (value ? "[x] " : "[ ] ") + text, style, true) is bool ? !value : value;
+			return Add("toggle", r, (value ? "[x] " : "[ ] ") + text, null, true) is bool ? !value : value;
 		}
 
 		public static int Toolbar(Rect r, int selected, string[] texts) { return Pick("toolbar", r, selected, Contents(texts), null); }
-		public static int Toolbar(Rect r, int selected, string[] texts, GUIStyle style) { return Pick("toolbar", r, selected, Contents(texts), style); }
-		public static int Toolbar(Rect r, int selected, Texture[] images) { return Pick("toolbar", r, selected, Contents(images), null); }
-		public static int Toolbar(Rect r, int selected, GUIContent[] contents) { return Pick("toolbar", r, selected, contents, null); }
 		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount) { return Pick("grid", r, selected, Contents(texts), null); }
-		public static int SelectionGrid(Rect r, int selected, string[] texts, int xCount, GUIStyle style) { return Pick("grid", r, selected, Contents(texts), style); }
-		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount) { return Pick("grid", r, selected, Contents(images), null); }
-		public static int SelectionGrid(Rect r, int selected, Texture[] images, int xCount, GUIStyle style) { return Pick("grid", r, selected, Contents(images), style); }
-		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount) { return Pick("grid", r, selected, contents, null); }
-		public static int SelectionGrid(Rect r, int selected, GUIContent[] contents, int xCount, GUIStyle style) { return Pick("grid", r, selected, contents, style); }
 		static GUIContent[] Contents(string[] texts) { return Array.ConvertAll(texts, t => new GUIContent(t)); }
-		static GUIContent[] Contents(Texture[] images) { return Array.ConvertAll(images, t => new GUIContent(t)); }
 		static int Pick(string kind, Rect r, int selected, GUIContent[] items, GUIStyle style)
 		{
 			string[] shown = new string[items.Length];
@@ -155,9 +127,7 @@ namespace UnityEngine
 			return v is int && (int)v >= 0 && (int)v < items.Length ? (int)v : selected;
 		}
 
-		public static string TextField(Rect r, string text) { return TextArea("textfield", r, text, -1, null); }
 		public static string TextField(Rect r, string text, GUIStyle style) { return TextArea("textfield", r, text, -1, style); }
-		public static string TextField(Rect r, string text, int maxLength) { return TextArea("textfield", r, text, maxLength, null); }
 		public static string TextArea(Rect r, string text, int maxLength) { return TextArea("textarea", r, text, maxLength, null); }
 		static string TextArea(string kind, Rect r, string text, int maxLength, GUIStyle style)
 		{
@@ -177,12 +147,11 @@ namespace UnityEngine
 		public static Rect Window(int id, Rect r, WindowFunction func, string title)
 		{
 			Add("window", r, title, null, false);
-			BeginGroup(r);
+			BeginGroup(r, "");
 			try { func(id); }
 			finally { EndGroup(); }
 			return r;
 		}
-		public static void BeginGroup(Rect r) { BeginGroup(r, ""); }
 		public static void BeginGroup(Rect r, string text)
 		{
 			groups.Push(offset);

@@ -71,11 +71,6 @@ namespace UnityEngine
 			for (int i = 0; i < found.Count; i++) arr.SetValue(found[i], i);
 			return (Object[])arr;
 		}
-		public static Object FindObjectOfType(Type type)
-		{
-			Object[] all = FindObjectsOfType(type);
-			return all.Length > 0 ? all[0] : null;
-		}
 	}
 
 	public class Component : Object
@@ -96,7 +91,6 @@ namespace UnityEngine
 		public Renderer renderer { get { return go.renderer; } }
 		public Animation animation { get { return go.animation; } }
 		public Rigidbody rigidbody { get { return go.rigidbody; } }
-		public GUITexture guiTexture { get { return go.GetComponent<GUITexture>(); } }
 		internal virtual void AfterClone() { }
 	}
 
@@ -117,9 +111,7 @@ namespace UnityEngine
 		public void InvokeRepeating(string method, float time, float repeatRate) { invokes.Add(new Invocation(method, Time.time + time, repeatRate)); }
 		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string method) { invokes.RemoveAll(i => i.method == method); }
-		public bool IsInvoking(string method) { return invokes.Exists(i => i.method == method); }
 		public Coroutine StartCoroutine(IEnumerator routine) { return Engine.StartCoroutine(this, routine); }
-		public void StopAllCoroutines() { Engine.StopCoroutines(this); }
 	}
 
 	internal class Invocation
@@ -138,7 +130,6 @@ namespace UnityEngine
 		public Transform transform { get; private set; }
 		public GameObject gameObject { get { return this; } }
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -223,10 +214,8 @@ namespace UnityEngine
 		}
 	}
 
-	public enum Space { World, Self }
-
 	/// <summary>Position, rotation and scale kept relative to the parent.</summary>
-	public class Transform : Component, IEnumerable
+	public class Transform : Component
 	{
 		Transform parentT;
 		internal readonly List<Transform> children = new List<Transform>();
@@ -247,14 +236,6 @@ namespace UnityEngine
 			}
 		}
 		public Transform root { get { return parentT == null ? this : parentT.root; } }
-		public int childCount { get { return children.Count; } }
-		public Transform GetChild(int i) { return children[i]; }
-		public IEnumerator GetEnumerator() { return new List<Transform>(children).GetEnumerator(); }
-		public Transform Find(string n)
-		{
-			foreach (Transform c in children) if (c.name == n) return c;
-			return null;
-		}
 		public Vector3 lossyScale { get { return parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale); } }
 		public Vector3 position
 		{
@@ -276,9 +257,8 @@ namespace UnityEngine
 			return new Vector3(s.x == 0 ? 0 : l.x / s.x, s.y == 0 ? 0 : l.y / s.y, s.z == 0 ? 0 : l.z / s.z);
 		}
 		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public void Translate(Vector3 d) { Translate(d, Space.Self); }
-		public void Translate(Vector3 d, Space relativeTo) { position += relativeTo == Space.Self ? rotation * d : d; }
-		public void Rotate(float x, float y, float z) { localRotation = localRotation * Quaternion.Euler(x, y, z); }
+		/// <summary>Moves along the object's own axes.</summary>
+		public void Translate(Vector3 d) { position += rotation * d; }
 		public void LookAt(Vector3 worldPosition)
 		{
 			Vector3 d = worldPosition - position;

@@ -99,7 +99,6 @@ namespace UnityEngine
 		public Vector3 velocity;
 		public bool useGravity = true;
 		public bool isKinematic;
-		public void AddForce(Vector3 force) { velocity += force; }
 	}
 
 	public static class Physics
@@ -140,7 +139,6 @@ namespace UnityEngine
 			}
 			return hit.collider != null;
 		}
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance) { return Raycast(new Ray(origin, direction), out hit, distance, DefaultRaycastLayers); }
 		public static bool Linecast(Vector3 start, Vector3 end, out RaycastHit hit, int layerMask)
 		{
 			return Raycast(new Ray(start, end - start), out hit, Vector3.Distance(start, end), layerMask);
