@@ -469,8 +469,8 @@ public class BuildHero : MonoBehaviour {
 			p.playerCurrentMP = p.playerMaxMP;
 		}
 		
-		// The face is the saved one; the shirt, pant, glove
-		// and boot indices default to 89, 63, 30 and 3 when that slot is not worn.
+		// The face is the one saved at creation; the shirt, pant, glove and boot indices default to
+		// 89, 63, 30 and 3 when that slot is not worn.
 		character.GetComponentInChildren<SkinnedMeshRenderer>().material.mainTexture = GenerateTexture(faceTextures[slcFace],itemTextures[slcShirt],itemTextures[slcPant],itemTextures[slcGlove],itemTextures[slcBoot]);
 		items.ForEach(delegate(GameObject item){
 			// Moves every attachment to layer 10, presumably so one camera's culling mask can

@@ -165,7 +165,6 @@ public class MobSpawner : MonoBehaviour
 			clone.name = "Bandit";
 		if(mobIndex == 1)
 			clone.name = "Dark Knight";
-		// Index 2 is named differently here than in the initial spawn.
 		if(mobIndex == 2)
 			clone.name = "Pyromage";
 		if(mobIndex == 3)

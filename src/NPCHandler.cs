@@ -774,7 +774,7 @@ public class NPCHandler : MonoBehaviour
 		
 		// questData is a '|' list of quest records, each a ';' list of fields. This method reads
 		// field 1 as the gold reward, 2 as XP, 3 ("0" means an item quest), 5 as the item name, 8
-		// as the giver (0 here), 9 as the done flag, and 10 as the record's index.
+		// as the giver (0 here) and 9 as the done flag; field 10 is where the record was given.
 		string[] qd = player.questData.Split("|"[0]);
 		string[] cq = crystalQuest.Split(";"[0]);
 		

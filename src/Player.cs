@@ -2253,9 +2253,9 @@ public class Player : MonoBehaviour {
 				
 				storage2 = steveThrower;
 				
-			}
+			}			
 			// A stored item leaves the bag.
-			RemoveItem(InvIndex);			
+			RemoveItem(InvIndex);
 			
 		
 		}else if (storage == 2 && PlayerPrefs.GetInt("storage3status") == 1) {
@@ -2277,9 +2277,9 @@ public class Player : MonoBehaviour {
 				
 				storage3 = steveThrower;
 				
-			}
+			}	
 			// A stored item leaves the bag.
-			RemoveItem(InvIndex);	
+			RemoveItem(InvIndex);
 				
 			
 		}
