@@ -111,8 +111,8 @@ namespace UnityEngine.Hosting
 				Call(mb, "Awake");
 			}
 		}
-		internal static void AwakeInactive(GameObject go) { if (building == 0) AwakePending(); }
-		internal static void OnEnabledChanged(Behaviour b) { }
+		/// <summary>An object switched on wakes the scripts that waited for it.</summary>
+		internal static void Activated() { if (building == 0) AwakePending(); }
 
 		static MethodInfo Find(Type t, string name)
 		{
@@ -146,7 +146,6 @@ namespace UnityEngine.Hosting
 			Log.Add("ERROR " + e.GetType().Name + ": " + e.Message + " " + at);
 		}
 
-		internal static bool Has(MonoBehaviour mb, string name) { return Find(mb.GetType(), name) != null; }
 
 		/// <summary>Sends a message to every enabled script on every active object.</summary>
 		internal static void Send(string name, params object[] args)

@@ -96,8 +96,7 @@ namespace UnityEngine
 
 	public class Behaviour : Component
 	{
-		bool on = true;
-		public bool enabled { get { return on; } set { if (on != value) { on = value; Engine.OnEnabledChanged(this); } } }
+		public bool enabled = true;
 	}
 
 	public class Coroutine { internal bool done; }
@@ -147,7 +146,7 @@ namespace UnityEngine
 		{
 			if (selfActive == value) return;
 			selfActive = value;
-			if (value) Engine.AwakeInactive(this);
+			if (value) Engine.Activated();
 		}
 		public bool CompareTag(string t) { return tag == t; }
 
