@@ -39,15 +39,15 @@ namespace Host
 			string error = null;
 			switch (words[0])
 			{
-				case "click": error = Control(rest, id => GUI.Set(id, true)); break;
-				case "pick": error = Arg(words, 3) ?? Control(words[1], id => GUI.Set(id, int.Parse(words[2]))); break;
-				case "type": error = Arg(words, 2) ?? Control(words[1], id => GUI.Set(id, words.Length > 2 ? words[2] : "")); break;
-				case "slide": error = Arg(words, 3) ?? Control(words[1], id => GUI.Set(id, float.Parse(words[2], CultureInfo.InvariantCulture))); break;
+				case "click": error = Control(rest, id => Engine.SetControl(id, true)); break;
+				case "pick": error = Arg(words, 3) ?? Control(words[1], id => Engine.SetControl(id, int.Parse(words[2]))); break;
+				case "type": error = Arg(words, 2) ?? Control(words[1], id => Engine.SetControl(id, words.Length > 2 ? words[2] : "")); break;
+				case "slide": error = Arg(words, 3) ?? Control(words[1], id => Engine.SetControl(id, float.Parse(words[2], CultureInfo.InvariantCulture))); break;
 				case "key":
 					foreach (string k in rest.Split(new[] { ' ', '+' }, StringSplitOptions.RemoveEmptyEntries))
 					{
 						KeyCode code;
-						if (Enum.TryParse(k, out code)) Input.HoldKey(code); else error = "unknown key " + k;
+						if (Enum.TryParse(k, out code)) Engine.HoldKey(code); else error = "unknown key " + k;
 					}
 					break;
 				case "tap": error = Tap(rest); break;
@@ -55,7 +55,7 @@ namespace Host
 				case "wait":
 					float s;
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) error = "wait takes seconds";
-					else Frames((int)Math.Round(s / Time.frameLength));
+					else Frames((int)Math.Round(s / Engine.FrameLength));
 					break;
 				case "objects": return Objects();
 				case "quit": Engine.QuitRequested = true; return "bye";
@@ -74,11 +74,11 @@ namespace Host
 			int id;
 			if (!int.TryParse(which, out id))
 			{
-				GUIRecord r = GUI.Record.FirstOrDefault(c => c.Id > 0 && c.Text == which) ?? GUI.Record.FirstOrDefault(c => c.Id > 0 && c.Text != null && c.Text.Contains(which));
+				GUIRecord r = Engine.Drawn.FirstOrDefault(c => c.Id > 0 && c.Text == which) ?? Engine.Drawn.FirstOrDefault(c => c.Id > 0 && c.Text != null && c.Text.Contains(which));
 				if (r == null) return "no control \"" + which + "\" on the screen";
 				id = r.Id;
 			}
-			else if (!GUI.Record.Any(c => c.Id == id)) return "no control #" + id + " on the screen";
+			else if (!Engine.Drawn.Any(c => c.Id == id)) return "no control #" + id + " on the screen";
 			set(id);
 			return null;
 		}
@@ -106,10 +106,10 @@ namespace Host
 			if (a.Length > 3) { dx = float.Parse(a[2], CultureInfo.InvariantCulture); dy = float.Parse(a[3], CultureInfo.InvariantCulture); }
 			Vector3? at = OnScreen(name);
 			if (at == null) return "no \"" + name + "\" on the screen to hold";
-			int frames = Math.Max(1, (int)Math.Round(seconds / Time.frameLength));
+			int frames = Math.Max(1, (int)Math.Round(seconds / Engine.FrameLength));
 			for (int i = 0; i <= frames && !Engine.QuitRequested; i++)
 			{
-				Input.SetTouch(at.Value + new Vector3(dx, dy, 0), i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary, 1);
+				Engine.Touch(at.Value + new Vector3(dx, dy, 0), i == 0 ? TouchPhase.Began : i == frames ? TouchPhase.Ended : TouchPhase.Stationary);
 				Frames(1);
 			}
 			return null;
@@ -130,7 +130,7 @@ namespace Host
 				if (p.z <= 0 || p.x < 0 || p.y < 0 || p.x > UnityEngine.Screen.width || p.y > UnityEngine.Screen.height) return name + " is not in view";
 				at = p;
 			}
-			Input.SetTouch(at.Value, TouchPhase.Began, 1);
+			Engine.Touch(at.Value, TouchPhase.Began);
 			return null;
 		}
 
@@ -147,7 +147,7 @@ namespace Host
 		{
 			StringBuilder b = new StringBuilder();
 			b.AppendLine("== level " + Engine.LoadedLevel + " " + Levels.Name(Engine.LoadedLevel) + string.Format(CultureInfo.InvariantCulture, "  time {0:0.0}s", Time.time));
-			foreach (GUIRecord r in GUI.Record) b.AppendLine(Clip(r.ToString()));
+			foreach (GUIRecord r in Engine.Drawn) b.AppendLine(Clip(r.ToString()));
 			foreach (GUITexture t in UnityEngine.Object.FindObjectsOfType(typeof(GUITexture)))
 				if (t.enabled) b.AppendLine("   hotkey " + t.name);
 			Drain(b, "log", Engine.Log);

@@ -17,7 +17,7 @@ namespace Tests
 			Assert.Equal(new[] {
 				"com.unity3d.player.UnityPlayer.currentActivity.HideAds()",
 				"com.unity3d.player.UnityPlayer.currentActivity.ShowAds()",
-				"com.unity3d.player.UnityPlayer.currentActivity.SetPosition(top, left)" }, AndroidJavaObject.Calls);
+				"com.unity3d.player.UnityPlayer.currentActivity.SetPosition(top, left)" }, Engine.AndroidCalls);
 		}
 
 		[Fact]

@@ -23,7 +23,7 @@ namespace Tests
 		public Play(int level = -1, string prefs = null, int seed = 7)
 		{
 			Prefs = prefs ?? Path.Combine(Path.GetTempPath(), "destiny-test-" + Guid.NewGuid() + ".txt");
-			PlayerPrefs.FilePath = Prefs;
+			Engine.PrefsFile = Prefs;
 			Host = new GameHost(seed);
 			if (level >= 0) Screen = Host.Start(level);
 		}

@@ -58,7 +58,7 @@ namespace UnityEngine
 		static string path;
 
 		/// <summary>The file that holds the preferences; setting it reloads them from there.</summary>
-		public static string FilePath
+		internal static string FilePath
 		{
 			get
 			{

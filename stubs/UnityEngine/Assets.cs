@@ -186,7 +186,7 @@ namespace UnityEngine
 	/// call it is asked to make.</summary>
 	public class AndroidJavaObject
 	{
-		public static readonly List<string> Calls = new List<string>();
+		internal static readonly List<string> Calls = new List<string>();
 		protected readonly string className;
 		public AndroidJavaObject(string className) { this.className = className; }
 		public T GetStatic<T>(string field) where T : class

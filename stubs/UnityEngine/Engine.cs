@@ -48,6 +48,22 @@ namespace UnityEngine.Hosting
 		}
 
 		public static void Seed(int seed) { Random.seed = seed; }
+		/// <summary>Every frame is this long, before the time scale.</summary>
+		public const float FrameLength = Time.frameLength;
+
+		/// <summary>What the last GUI pass drew, and what control N returns in the next pass (true
+		/// for a click, an index for a pick, a string for typed text, a float for a slider).</summary>
+		public static List<GUIRecord> Drawn { get { return GUI.Record; } }
+		public static void SetControl(int id, object value) { GUI.Set(id, value); }
+		/// <summary>A key held for the coming frame.</summary>
+		public static void HoldKey(KeyCode key) { Input.HoldKey(key); }
+		/// <summary>A touch in the coming frame at a screen point (origin bottom left); one that
+		/// begins also presses mouse button 0 there, as a phone does.</summary>
+		public static void Touch(Vector2 position, TouchPhase phase) { Input.SetTouch(position, phase, 1); }
+		/// <summary>The file that holds PlayerPrefs; setting it reloads them from there.</summary>
+		public static string PrefsFile { get { return PlayerPrefs.FilePath; } set { PlayerPrefs.FilePath = value; } }
+		/// <summary>The calls the Android bridge was asked to make.</summary>
+		public static List<string> AndroidCalls { get { return AndroidJavaObject.Calls; } }
 		public static void RegisterLevel(int index, string name, Action build) { levels[index] = new KeyValuePair<string, Action>(name, build); }
 		internal static int LevelIndex(string name)
 		{
@@ -346,7 +362,7 @@ namespace UnityEngine
 		public static float time { get; private set; }
 		public static float deltaTime { get; private set; }
 		public static float timeScale = 1f;
-		public const float frameLength = 1f / 30f;
+		internal const float frameLength = 1f / 30f;
 		internal static void Advance() { deltaTime = frameLength * timeScale; time += deltaTime; }
 		internal static void Reset() { time = 0; deltaTime = 0; timeScale = 1f; }
 	}

@@ -4,6 +4,25 @@
 // GUIContent and GUITexture.
 using System;
 using System.Collections.Generic;
+using UnityEngine.Hosting;
+
+namespace UnityEngine.Hosting
+{
+	/// <summary>One drawn element of a GUI pass; Id is its number when it takes input, else 0.</summary>
+	public class GUIRecord
+	{
+		public string Kind;
+		public Rect Rect;
+		public string Text;
+		public string Style;
+		public int Id;
+		public override string ToString()
+		{
+			string t = Text ?? "";
+			return (Id > 0 ? "#" + Id + " " : "   ") + Kind + " " + Rect + (t != "" ? " \"" + t + "\"" : "") + (Style != null && Style != "" ? " <" + Style + ">" : "");
+		}
+	}
+}
 
 namespace UnityEngine
 {
@@ -44,21 +63,6 @@ namespace UnityEngine
 		public GUIStyle[] customStyles = new GUIStyle[0];
 	}
 
-	/// <summary>One drawn element of a GUI pass; Id is its number when it takes input, else 0.</summary>
-	public class GUIRecord
-	{
-		public string Kind;
-		public Rect Rect;
-		public string Text;
-		public string Style;
-		public int Id;
-		public override string ToString()
-		{
-			string t = Text ?? "";
-			return (Id > 0 ? "#" + Id + " " : "   ") + Kind + " " + Rect + (t != "" ? " \"" + t + "\"" : "") + (Style != null && Style != "" ? " <" + Style + ">" : "");
-		}
-	}
-
 	public static class GUI
 	{
 		public static GUISkin skin;
@@ -73,11 +77,11 @@ namespace UnityEngine
 		static int nextId;
 
 		/// <summary>What the last full pass drew.</summary>
-		public static List<GUIRecord> Record { get; private set; }
+		internal static List<GUIRecord> Record { get; private set; }
 
 		/// <summary>Host side: the value control N returns in the next pass (true for a click, an
 		/// index for a pick, a string for typed text, a float for a slider).</summary>
-		public static void Set(int id, object value) { pending[id] = value; }
+		internal static void Set(int id, object value) { pending[id] = value; }
 
 		internal static void Reset() { Record = new List<GUIRecord>(); pending.Clear(); current.Clear(); skin = null; color = Color.white; }
 		internal static void BeginPass()

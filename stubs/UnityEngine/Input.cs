@@ -28,10 +28,10 @@ namespace UnityEngine
 		public static Touch GetTouch(int index) { return touches[index]; }
 
 		/// <summary>Host side: a key held for the coming frame.</summary>
-		public static void HoldKey(KeyCode key) { held.Add(key); }
+		internal static void HoldKey(KeyCode key) { held.Add(key); }
 		/// <summary>Host side: a touch in the coming frame at a screen point (origin bottom left).
 		/// A tap that begins also presses mouse button 0 there, as a phone does.</summary>
-		public static void SetTouch(Vector2 position, TouchPhase phase, int tapCount)
+		internal static void SetTouch(Vector2 position, TouchPhase phase, int tapCount)
 		{
 			touches.Clear();
 			touches.Add(new Touch { position = position, phase = phase, tapCount = tapCount });
