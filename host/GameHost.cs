@@ -36,6 +36,19 @@ namespace Host
 		{
 			string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
 			string rest = line.Trim().Length > words[0].Length ? line.Trim().Substring(words[0].Length).Trim() : "";
+			if (words[0] == "objects") return Objects();
+			string error;
+			try { error = Run(words, rest); }
+			catch (FormatException) { error = "bad number in: " + line.Trim(); }
+			if (error != null) return error;
+			Frames(SettleFrames);
+			return Screen();
+		}
+
+		/// <summary>Carries out one command: null when it went to the game, else what was wrong
+		/// with it.</summary>
+		string Run(string[] words, string rest)
+		{
 			string error = null;
 			switch (words[0])
 			{
@@ -57,13 +70,10 @@ namespace Host
 					if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out s)) error = "wait takes seconds";
 					else Frames((int)Math.Round(s / Engine.FrameLength));
 					break;
-				case "objects": return Objects();
 				case "quit": Engine.QuitRequested = true; return "bye";
 				default: error = "unknown command " + words[0]; break;
 			}
-			if (error != null) return error;
-			Frames(SettleFrames);
-			return Screen();
+			return error;
 		}
 
 		static string Arg(string[] words, int count) { return words.Length < count ? "missing arguments" : null; }
