@@ -167,15 +167,15 @@ namespace UnityEngine.Hosting
 		internal static void Send(string name, params object[] args)
 		{
 			foreach (GameObject go in objects.ToArray())
-				SendTo(go, name, false, args);
+				SendTo(go, name, args);
 		}
-		internal static void SendTo(GameObject go, string name, bool includeDisabled, params object[] args)
+		internal static void SendTo(GameObject go, string name, params object[] args)
 		{
 			if (go.destroyed || !go.activeInHierarchy) return;
 			foreach (Component c in go.components.ToArray())
 			{
 				MonoBehaviour mb = c as MonoBehaviour;
-				if (mb != null && !mb.destroyed && mb.awoken && (includeDisabled || mb.enabled) && go.activeInHierarchy)
+				if (mb != null && !mb.destroyed && mb.awoken && mb.enabled && go.activeInHierarchy)
 					Call(mb, name, args);
 			}
 		}
@@ -203,7 +203,7 @@ namespace UnityEngine.Hosting
 			RunRoutines();
 			ForStarted("LateUpdate");
 			foreach (Camera cam in Object.FindObjectsOfType(typeof(Camera)))
-				if (cam.enabled) SendTo(cam.gameObject, "OnPostRender", false);
+				if (cam.enabled) SendTo(cam.gameObject, "OnPostRender");
 			GUI.BeginPass();
 			ForStarted("OnGUI");
 			GUI.EndPass();

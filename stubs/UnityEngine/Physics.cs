@@ -175,13 +175,13 @@ namespace UnityEngine
 				if (trigger)
 				{
 					string msg = now ? "OnTriggerEnter" : "OnTriggerExit";
-					Engine.SendTo(other.gameObject, msg, false, mover);
-					if (!mover.destroyed) Engine.SendTo(mover.gameObject, msg, false, other);
+					Engine.SendTo(other.gameObject, msg, mover);
+					if (!mover.destroyed) Engine.SendTo(mover.gameObject, msg, other);
 				}
 				else if (now && (mover.rigidbody != null || other.rigidbody != null))
 				{
-					Engine.SendTo(mover.gameObject, "OnCollisionEnter", false, new Collision { collider = other });
-					if (!other.destroyed) Engine.SendTo(other.gameObject, "OnCollisionEnter", false, new Collision { collider = mover });
+					Engine.SendTo(mover.gameObject, "OnCollisionEnter", new Collision { collider = other });
+					if (!other.destroyed) Engine.SendTo(other.gameObject, "OnCollisionEnter", new Collision { collider = mover });
 				}
 			}
 			foreach (var p in new List<KeyValuePair<Collider, Collider>>(touching))
