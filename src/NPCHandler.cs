@@ -197,6 +197,7 @@ public class NPCHandler : MonoBehaviour
 	{
 		DamianActive = true;
 		Menus = 0;
+		BuyitemName = itemName = string.Empty;
 		PauseGame();
 		AudioSource.PlayClipAtPoint(storeSfx[5], GameObject.Find("Camera").transform.position);
 		inter.enabled = false;
@@ -239,6 +240,7 @@ public class NPCHandler : MonoBehaviour
 	{
 		ChaseActive = true;
 		Menus = 0;
+		BuyitemName = itemName = string.Empty;
 		PauseGame();
 		AudioSource.PlayClipAtPoint(storeSfx[6], GameObject.Find("Camera").transform.position);
 		inter.enabled = false;
@@ -253,6 +255,7 @@ public class NPCHandler : MonoBehaviour
 		{
 		KristinActive = true;
 		Menus = 0;
+		BuyitemName = itemName = string.Empty;
 		PauseGame();
 		AudioSource.PlayClipAtPoint(storeSfx[6], GameObject.Find("Camera").transform.position);
 		inter.enabled = false;

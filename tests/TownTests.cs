@@ -113,5 +113,16 @@ namespace Tests
 			Assert.Equal(10000000, p.totalGold);
 			Assert.Equal(16, p.playerItems.Split('|').Length);
 		}
+
+		[Fact]
+		public void APickLeftAtOneShopIsNotSoldAtTheNext()
+		{
+			Play play = Play.InTown().Do("tap Damian", "wait 3", "tap Damian", "click Yes Please!", "click 8", "key Escape");
+			play.Do("tap Luke", "wait 3", "tap Eric", "wait 3", "tap Bart", "wait 3", "tap Bart", "click Yes Please!");
+			Assert.DoesNotContain("Value:", play.Screen);
+			Assert.DoesNotContain("\"Buy\"", play.Screen);
+			play.Do("click Buy");
+			Assert.Equal(250, play.Player.totalGold);
+		}
 	}
 }
