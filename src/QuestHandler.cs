@@ -15,15 +15,19 @@ public class QuestHandler : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// When the guardian is destroyed after dying, marks quest questID in p.questData and, for a
-	/// fetch quest, drops its item just below the guardian. A guardian still alive, removed with
-	/// its floor, leaves the quest open.
+	/// When the guardian is destroyed after dying, marks its quest in p.questData, the record whose
+	/// target (field 6) is the guardian's name, and, for a fetch quest, drops its item just below
+	/// the guardian. A guardian still alive, removed with its floor, or whose quest is no longer in
+	/// the log, leaves the log as it is.
 	/// </summary>
 	void OnDestroy()
 	{
 		if(GetComponent<NPCHandler>().alive)
 			return;
 		quests = p.questData.Split('|');
+		questID = System.Array.FindIndex(quests, q => q.Split(';').Length > 6 && q.Split(';')[6] == name);
+		if(questID < 0)
+			return;
 		questData = quests[questID].ToString().Split(';');
 		if(questData[3] == "0")
 		{

@@ -115,15 +115,20 @@ namespace Tests
 		[Fact]
 		public void AQuestIsCompletedAfterAnEarlierOneWasAbandoned()
 		{
-			Play play = Accept(Accept(Play.InTown(), "Billy", "1"), "David", "1");
-			play.Do("click [SpellIcon]", "pick 1 1", "click 3", "click Abandon Quest");
-			Assert.DoesNotContain("Abandon Quest", play.Screen);
-			play.Do("key Escape");
-			string[] q = Quest(play.Player, 1);
-			Assert.Equal("1", q[8]);
-			Play dungeon = Kill(Floor(play, int.Parse(q[4])), q[6]);
+			Play play = Accept(Accept(Play.InTown(), "Billy", "0"), "David", "1");
+			Player p = play.Player;
+			string[] billy = Quest(p, 1), david = Quest(p, 2);
+			david[4] = billy[4];
+			p.questData = string.Join("|", p.questData.Split('|')[0], string.Join(";", billy), string.Join(";", david));
+			Play dungeon = Floor(play, int.Parse(billy[4]));
+			dungeon.Do("click [SpellIcon]", "pick 1 1", "click 3", "click Abandon Quest");
+			Assert.DoesNotContain("Abandon Quest", dungeon.Screen);
+			Kill(dungeon.Do("key Escape"), billy[6]);
+			Assert.Equal("0", Quest(dungeon.Player, 1)[9]);
+			Assert.DoesNotContain("Quest item dropped!", dungeon.Screen);
+			Kill(dungeon, david[6]);
 			Assert.Equal("1", Quest(dungeon.Player, 1)[9]);
-			Assert.Equal(2, dungeon.Player.questData.Split('|').Length);
+			Assert.DoesNotContain("ERROR", dungeon.Screen);
 		}
 
 		[Fact]
