@@ -275,6 +275,12 @@ public class Combat : MonoBehaviour {
                             isRanged = false;
                         }
                     }
+                    //Otherwise, bare hands: a melee attack.
+                    else
+                    {
+                        atkRange = 2.5f;
+                        isRanged = false;
+                    }
                 
                 Debug.Log("Player is attacking an NPC!");
                 
@@ -296,13 +302,13 @@ public class Combat : MonoBehaviour {
                         //Compute our damage amount.
                         if (playerEquipped[7] != string.Empty && wepData[0] != string.Empty)
                         {
-                            if (wepData[0].Contains("Sword"))
+                            if (wepData[0].ToLower().Contains("sword"))
                                 DmgAmt += p.swordSkill*2;
 
-                            if (wepData[0].Contains("Axe"))									
+                            if (wepData[0].ToLower().Contains("axe"))									
                                 DmgAmt += p.axeSkill*2;
 
-                            if (wepData[0].Contains("Hammer"))
+                            if (wepData[0].ToLower().Contains("hammer"))
                                 DmgAmt += p.hammerSkill*2;
             
                             foreach (string bonus in wepStats)
@@ -348,11 +354,6 @@ public class Combat : MonoBehaviour {
                                     DmgAmt += Convert.ToInt32(b[1]);
                                 }
                             }
-                        }
-                        else
-                        {
-                            // Bow skill is only added when the weapon name field is empty.
-                            // Dexterity is always added.
                             DmgAmt += p.bowSkill*2;
                         }
                         

@@ -23,6 +23,21 @@ namespace Tests
 			return mob.GetComponent<NPCHandler>();
 		}
 
+		/// <summary>The damage of one attack, with that item in the weapon slot (none for bare
+		/// hands), on a still mob two units in front of the hero.</summary>
+		static int Hit(Play play, string weapon)
+		{
+			string[] equipped = play.Player.playerEquipped.Split('|');
+			equipped[7] = weapon;
+			play.Player.playerEquipped = string.Join("|", equipped);
+			NPCHandler mob = Target(play);
+			mob.GetComponent<AI>().enabled = false;
+			mob.transform.position = play.Position("Player") + new Vector3(0, 0, 2);
+			mob.Health = mob.MaxHealth = 1000;
+			play.Do("wait 1", "tap Target", "wait 1");
+			return 1000 - mob.Health;
+		}
+
 		[Fact]
 		public void AFloorSpawnsMobsWithItsStats()
 		{
@@ -75,6 +90,18 @@ namespace Tests
 			play.Do("tap Target", "tap spellCast");
 			Assert.Equal(health - 42, mob.Health);
 			Assert.Equal(0, p.playerCurrentMP);
+		}
+
+		[Fact]
+		public void WeaponSkillsCountForTheWeaponHeldAndBareHandsPunch()
+		{
+			Play play = OnFloor();
+			Player p = play.Player;
+			p.axeSkill = 2;
+			p.bowSkill = 2;
+			Assert.Equal(10 + 2 * 2 + p.strengthStat, Hit(play, "Steel Waraxe,1,7,100,0,1,0:10,0"));
+			Assert.Equal(7 + 2 * 2 + p.dexterityStat, Hit(play, "Wooden Bow,27,7,35,0,1,0:7,0"));
+			Assert.Equal(5 + p.strengthStat, Hit(play, ""));
 		}
 
 		[Fact]
