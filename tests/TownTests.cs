@@ -63,6 +63,17 @@ namespace Tests
 			play.Do("hold Joystick 1 0 50");
 			Assert.True(play.Position("Player").z > 4);
 			Assert.Contains("anim Body0:walk1", play.Screen);
+			play.Do("tap Joystick", "hold Joystick 1 0 50");
+			Assert.Contains("anim Body0:run", play.Screen);
+		}
+
+		[Fact]
+		public void ADoubleTapRunsAndASingleTapWalks()
+		{
+			Play play = Play.InTown().Do("tap Luke");
+			Assert.Contains("anim Body0:walk1", play.Screen);
+			play.Do("tap Luke");
+			Assert.Contains("anim Body0:run", play.Screen);
 		}
 
 		[Fact]

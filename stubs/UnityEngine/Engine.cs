@@ -43,7 +43,7 @@ namespace UnityEngine.Hosting
 			objects.Clear(); pendingAwake.Clear(); destroyQueue.Clear(); routines.Clear(); levels.Clear();
 			Log.Clear(); Sounds.Clear(); OpenedUrls.Clear(); Downloads.Clear();
 			QuitRequested = false; levelToLoad = -1; LoadedLevel = 0; building = 0;
-			Time.Reset(); Input.EndFrame(); GUI.Reset(); Physics.Reset(); AudioListener.volume = 1f;
+			Time.Reset(); Input.Reset(); GUI.Reset(); Physics.Reset(); AudioListener.volume = 1f;
 			AndroidJavaObject.Calls.Clear();
 		}
 
@@ -58,8 +58,9 @@ namespace UnityEngine.Hosting
 		/// <summary>A key held for the coming frame.</summary>
 		public static void HoldKey(KeyCode key) { Input.HoldKey(key); }
 		/// <summary>A touch in the coming frame at a screen point (origin bottom left); one that
-		/// begins also presses mouse button 0 there, as a phone does.</summary>
-		public static void Touch(Vector2 position, TouchPhase phase) { Input.SetTouch(position, phase, 1); }
+		/// begins also presses mouse button 0 there, as a phone does, and soon after another near
+		/// it is one more tap.</summary>
+		public static void Touch(Vector2 position, TouchPhase phase) { Input.SetTouch(position, phase); }
 		/// <summary>The file that holds PlayerPrefs; setting it reloads them from there.</summary>
 		public static string PrefsFile { get { return PlayerPrefs.FilePath; } set { PlayerPrefs.FilePath = value; } }
 		/// <summary>The calls the Android bridge was asked to make.</summary>
