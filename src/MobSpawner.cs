@@ -80,8 +80,9 @@ public class MobSpawner : MonoBehaviour
 				for(int q=0;q<quests.Length;q++)
 				{
 					var quest = quests[q].Split(';');
-					// Quest fields are separated by semicolons; field four is the dungeon level,
-					// six the target name and ten the quest ID. A non-numeric field throws.
+					// Quest fields are separated by semicolons; field four is the dungeon level and
+					// six the target name, which its QuestHandler finds the record by. A non-numeric
+					// field throws.
 					if(System.Convert.ToInt32(quest[4]) == player.CurrentDungeonLevel)
 					{
 						if(quest[6] == "Tyler the Creator")
@@ -94,7 +95,6 @@ public class MobSpawner : MonoBehaviour
 							target.transform.parent = clone.transform;
 							
 							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
-							questHandler.questID = q;
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;
@@ -110,7 +110,6 @@ public class MobSpawner : MonoBehaviour
 							target.transform.parent = clone.transform;
 							
 							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
-							questHandler.questID = q;
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;
