@@ -162,10 +162,13 @@ public class AI : MonoBehaviour
 		}
 		else { 
             // Reached for idle states and whenever the player is dead while chasing or attacking:
-            // pick a spawn point and patrol again.
+            // stop any attack, pick a spawn point and patrol again.
             Vector3 targ = sp[Random.Range(0, sp.Length)].transform.position;
 			seeker.StartPath(transform.position, targ, OnPathComplete); // We have nothing to do, chill at a spawnpoint.
             state = AIState.Patrolin;
+			canMove = true;
+			CancelInvoke("Attack");
+			isAttacking = false;
 		}
 	}
 	

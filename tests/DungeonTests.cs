@@ -61,6 +61,11 @@ namespace Tests
 			for (int i = 0; i < 20 && p.playerCurrentHP == p.playerMaxHP; i++) play.Do("wait 0.5");
 			Assert.True(p.playerCurrentHP < p.playerMaxHP);
 			Assert.Contains(GameObject.FindGameObjectsWithTag("ENEMY"), m => m.GetComponent<AI>().state == AI.AIState.Attackin || m.GetComponent<AI>().state == AI.AIState.Chasin);
+			p.DeductHealth(p.playerCurrentHP);
+			play.Do("wait 1");
+			int hp = p.playerCurrentHP;
+			play.Do("wait 5");
+			Assert.Equal(hp, p.playerCurrentHP);
 		}
 
 		[Fact]
