@@ -76,6 +76,8 @@ public class AnimationController : MonoBehaviour
 				}
 				
 				playedDead = true;
+				CancelInvoke("Footsteps");
+				invokedSteps = false;
 			}
 		}
 		// Else if the player is attackin' play the appropriate anim.

@@ -74,6 +74,9 @@ namespace Tests
 			Assert.Contains("anim Body0:walk1", play.Screen);
 			play.Do("tap Luke");
 			Assert.Contains("anim Body0:run", play.Screen);
+			play.Player.DeductHealth(play.Player.playerCurrentHP);
+			play.Do("wait 0.1", "wait 1");
+			Assert.DoesNotContain("steps", play.Screen);
 		}
 
 		[Fact]
