@@ -26,6 +26,7 @@ public class Combat : MonoBehaviour {
     private float RiseHeight = 0.01f;
     List<GameObject> floatingTextObjects = new List<GameObject>();
     float initialHeight;
+    Dictionary<GameObject, float> startHeights = new Dictionary<GameObject, float>();
     public CharacterController charController;
     public AudioClip[] attackGrunts;
     public AudioClip bowSwish;
@@ -72,9 +73,9 @@ public class Combat : MonoBehaviour {
                 // Turns the label to face the same way as the camera so the text stays readable.
                 floatingText.transform.LookAt(floatingText.transform.position + Camera.mainCamera.transform.forward);
 
-                // A label is removed after rising RiseHeight above the target's controller height.
+                // A label is removed after rising RiseHeight above the height it started at.
                 // At 0.1 per second that takes about 0.1 seconds.
-                if (floatingText.transform.localPosition.y > initialHeight + RiseHeight)
+                if (floatingText.transform.localPosition.y > startHeights[floatingText] + RiseHeight)
                 {
                     objectsToRemove.Add(floatingText);
                 }
@@ -83,6 +84,7 @@ public class Combat : MonoBehaviour {
         foreach (GameObject floatingText in objectsToRemove)
         {
             floatingTextObjects.Remove(floatingText);
+            startHeights.Remove(floatingText);
             Destroy(floatingText);
         }
     } 
@@ -399,6 +401,7 @@ public class Combat : MonoBehaviour {
         GameObject floatObj = (GameObject)Instantiate(TextPrefab);
         floatObj.transform.parent = tar;
         floatObj.transform.localPosition = new Vector3(0,initialHeight,0);
+        startHeights[floatObj] = initialHeight;
         TextMesh floatObjText = floatObj.GetComponent<TextMesh>();
         floatObjText.text = damageAmount.ToString();
         floatingTextObjects.Add(floatObj);
