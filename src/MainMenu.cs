@@ -28,9 +28,6 @@ public class MainMenu : MonoBehaviour {
 	private Rect messageRect = new Rect( 0, 0, Screen.width, 32 );
 	
 	IEnumerator Start() {
-		WWW www = new WWW("http://www.studio.example/destinyticker.html");
-		yield return www;
-		message = www.text;
 		Time.timeScale = 1f;
 		if(Destiny.isDemo)
 			Menus = -1;
@@ -103,6 +100,9 @@ public class MainMenu : MonoBehaviour {
 			PlayerPrefs.SetString("chest2", "");
 			PlayerPrefs.SetString("chest3", "");
 		}
+		WWW www = new WWW("http://www.studio.example/destinyticker.html");
+		yield return www;
+		message = www.text;
 	}
 	
 	void OnGUI() {

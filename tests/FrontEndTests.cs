@@ -41,8 +41,9 @@ namespace Tests
 			Assert.Equal("Aria", play.Player.playerName);
 		}
 
-		[Fact]
-		public void TheTickerShowsThePageServedHere()
+		/// <summary>A server here that the game's downloads go to, as their proxy: it answers
+		/// with that page, or never when there is none.</summary>
+		static TcpListener Ticker(string page)
 		{
 			TcpListener server = new TcpListener(IPAddress.Loopback, 0);
 			server.Start();
@@ -54,7 +55,8 @@ namespace Tests
 				using (NetworkStream s = client.GetStream())
 				{
 					s.Read(new byte[4096], 0, 4096);
-					byte[] body = Encoding.UTF8.GetBytes("News from the test server");
+					if (page == null) Thread.Sleep(Timeout.Infinite);
+					byte[] body = Encoding.UTF8.GetBytes(page);
 					byte[] head = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: " + body.Length + "\r\nConnection: close\r\n\r\n");
 					s.Write(head, 0, head.Length);
 					s.Write(body, 0, body.Length);
@@ -63,6 +65,13 @@ namespace Tests
 				catch (SocketException) { }
 			}) { IsBackground = true }.Start();
 			HttpClient.DefaultProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)server.LocalEndpoint).Port);
+			return server;
+		}
+
+		[Fact]
+		public void TheTickerShowsThePageServedHere()
+		{
+			TcpListener server = Ticker("News from the test server");
 			try
 			{
 				Play play = new Play(1).Do("wait 1");
@@ -137,7 +146,9 @@ namespace Tests
 			PlayerPrefs.SetString("playerItems", "Steel Waraxe,1,7,100,0,1,0:10|Ring,114,5,50,0,1,2:3;17:1");
 			PlayerPrefs.SetString("playerEquipped", "|||||||");
 			PlayerPrefs.Save();
-			new Play(1, old.Prefs);
+			TcpListener server = Ticker(null);
+			try { Assert.Equal(4, new Play(1, old.Prefs).Do("click Continue Game").Level); }
+			finally { HttpClient.DefaultProxy = new WebProxy(); server.Stop(); }
 			Assert.Equal("Steel Waraxe,1,7,100,0,1,0:10,0|Ring,114,5,50,0,1,2:3;17:1,1", PlayerPrefs.GetString("playerItems"));
 			Assert.Equal(12, PlayerPrefs.GetString("playerEquipped").Split('|').Length);
 			new Play(1, old.Prefs);
