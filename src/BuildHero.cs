@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Builds the hero's visible model from Player.playerConfig (comma-separated look data) and
@@ -115,11 +116,11 @@ public class BuildHero : MonoBehaviour {
 			
 			hair.transform.parent = mount.transform;
 			
-			// For example "0.2|0.1|0.05" gives a dark brown; Convert.ToSingle uses the current
-			// culture, so the decimal separator must match it.
+			// For example "0.2|0.1|0.05" gives a dark brown; the colour is written and read with a
+			// dot for the decimal separator, whatever the device's culture.
 			string[] h = configData[7].ToString().Split("|"[0]);
 			
-			hair.GetComponent<MeshRenderer>().material.color = new Color(System.Convert.ToSingle(h[0]), System.Convert.ToSingle(h[1]), System.Convert.ToSingle(h[2]));
+			hair.GetComponent<MeshRenderer>().material.color = new Color(System.Convert.ToSingle(h[0], CultureInfo.InvariantCulture), System.Convert.ToSingle(h[1], CultureInfo.InvariantCulture), System.Convert.ToSingle(h[2], CultureInfo.InvariantCulture));
 			items.Add(hair);
 		}
 		// Empty entries, including those made by leading or doubled '|' separators, are skipped.

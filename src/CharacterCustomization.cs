@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 /// <summary>
 /// Character creator screen. Lets the player pick skin, hair and hair color for a preview model,
@@ -72,7 +73,7 @@ public class CharacterCustomization : MonoBehaviour
 		if (GUI.Button(new Rect(0, Screen.height - 64, Screen.width - 400, 64), "Continue"))
 		{
 			//Player Config.
-			PlayerPrefs.SetString("playerConfig", selectedGender.ToString() + "," + selectedFace.ToString() + "," + selectedHair.ToString() + "," + 89.ToString() + "," + 30.ToString() + "," + 63.ToString() + "," + 3.ToString() + "," + Hairclr.r.ToString() + "|" + Hairclr.g.ToString() + "|" + Hairclr.b.ToString());
+			PlayerPrefs.SetString("playerConfig", selectedGender.ToString() + "," + selectedFace.ToString() + "," + selectedHair.ToString() + "," + 89.ToString() + "," + 30.ToString() + "," + 63.ToString() + "," + 3.ToString() + "," + Hairclr.r.ToString(CultureInfo.InvariantCulture) + "|" + Hairclr.g.ToString(CultureInfo.InvariantCulture) + "|" + Hairclr.b.ToString(CultureInfo.InvariantCulture));
 			
 			//Player Data.
 			PlayerPrefs.SetString("playerName", DesiredName);

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Http;
@@ -116,7 +117,13 @@ namespace Tests
 		[Fact]
 		public void CreationSavesTheHeroAndTheTownBuildsItWithTheChosenFace()
 		{
-			Play play = new Play(3).Do("type 6 Aria", "click 2", "click 4", "click Continue", "wait 0.5");
+			CultureInfo device = CultureInfo.CurrentCulture, comma = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+			comma.NumberFormat.NumberDecimalSeparator = ",";
+			CultureInfo.CurrentCulture = comma;
+			Play play;
+			try { play = new Play(3).Do("type 6 Aria", "click 2", "click 4", "click Continue", "wait 0.5"); }
+			finally { CultureInfo.CurrentCulture = device; }
+			Assert.Equal(new Color(0.1f, 0.07f, 0.05f), GameObject.Find("Hair1(Clone)").GetComponent<MeshRenderer>().material.color);
 			Assert.Equal(4, play.Level);
 			Assert.Equal("Aria", PlayerPrefs.GetString("playerName"));
 			string[] config = PlayerPrefs.GetString("playerConfig").Split(',');
