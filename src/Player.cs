@@ -2201,7 +2201,8 @@ public class Player : MonoBehaviour {
 	// gets stored.
 	string steveThrower = itemz[InvIndex];
 	
-	if (itemz.Length == 16) {
+	// A chest is full at sixteen entries, as many as its grid shows.
+	if (new string[] {storage1, storage2, storage3}[storage].Split('|').Length == 16) {
 			
 			AudioSource.PlayClipAtPoint(sfx[0], GameObject.Find("Camera").transform.position);
 			

@@ -43,7 +43,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void ATakeIntoAFullBagLeavesTheItemInTheChest()
+		public void AFullBagTakesNothingFromTheChestButStoresIntoIt()
 		{
 			Play play = AtTheChest(5000).Do("click Buy Chest: 1,000 Gold", "pick 5 1", "click [itemIcons55]", "click Store");
 			Player p = play.Player;
@@ -51,6 +51,11 @@ namespace Tests
 			play.Do("pick 5 0", "click [itemIcons55]", "click Take");
 			Assert.Equal(Hat, p.storage1);
 			Assert.Equal(16, p.playerItems.Split('|').Length);
+			play.Do("pick 5 1", "click [itemIcons1]", "click Store");
+			Assert.Equal(15, p.playerItems.Split('|').Length);
+			p.storage1 = string.Join("|", System.Linq.Enumerable.Repeat(Hat, 16));
+			play.Do("click [itemIcons1]", "click Store");
+			Assert.Equal(15, p.playerItems.Split('|').Length);
 		}
 	}
 }
