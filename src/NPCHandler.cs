@@ -1177,6 +1177,7 @@ public class NPCHandler : MonoBehaviour
 								// the grid fills in that same order.
 								slotID = j + (i * InvCols);
 								BuyitemName = item[0];
+								itemName = string.Empty;
 								BuyitemType = player.GetType(Convert.ToInt32(item[2]));
 								int slotCI = Convert.ToInt32(item[2]);
 								// The same barter division as Callum, e.g. a base of 300 with
@@ -1526,6 +1527,7 @@ public class NPCHandler : MonoBehaviour
 								itemStats = string.Empty;
 								slotID = j + (i * InvCols);
 								itemName = item[0];
+								BuyitemName = string.Empty;
 								itemType = player.GetType(Convert.ToInt32(item[2]));
 								// Selling pays half the base value, multiplied by the barter
 								// factor. Example: base 200 with barter 10 gives 200 / 2 * 1.5 =
@@ -1881,6 +1883,7 @@ public class NPCHandler : MonoBehaviour
 								playerItemName = string.Empty;
 								slotID = j + (i * InvCols);
 								BuyitemName = item[0];
+								itemName = string.Empty;
 								BuyitemType = player.GetType(Convert.ToInt32(item[2]));
 								int slotCI = Convert.ToInt32(item[2]);
 								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
@@ -2214,6 +2217,7 @@ public class NPCHandler : MonoBehaviour
 								itemStats = string.Empty;
 								slotID = j + (i * InvCols);
 								itemName = item[0];
+								BuyitemName = string.Empty;
 								itemType = player.GetType(Convert.ToInt32(item[2]));
 								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
 								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (Convert.ToSingle(player.barterSkill) * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f))));
@@ -2400,6 +2404,7 @@ public class NPCHandler : MonoBehaviour
 								BuyitemStats = string.Empty;
 								slotID = j + (i * InvCols);
 								BuyitemName = item[0];
+								itemName = string.Empty;
 								BuyitemType = player.GetType(Convert.ToInt32(item[2]));
 								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
 								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0 + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(item[3]) * (player.barterSkill * 0 + 1f));
@@ -2588,6 +2593,7 @@ public class NPCHandler : MonoBehaviour
 								itemStats = string.Empty;
 								slotID = j + (i * InvCols);
 								itemName = item[0];
+								BuyitemName = string.Empty;
 								itemType = player.GetType(Convert.ToInt32(item[2]));
 								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
 								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (Convert.ToSingle(player.barterSkill) * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f))));

@@ -93,6 +93,8 @@ namespace Tests
 			play.Do("pick 5 1", "click 8", "click Sell");
 			Assert.Equal(2, p.playerItems.Split('|').Length);
 			Assert.True(p.totalGold > 100250 - price);
+			play.Do("click [itemIcons55]", "pick 5 0", "click 6", "pick 5 1");
+			Assert.DoesNotContain("\"Sell\"", play.Screen);
 		}
 
 		[Fact]
