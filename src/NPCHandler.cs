@@ -808,7 +808,7 @@ public class NPCHandler : MonoBehaviour
 					if(itemQuest == true)
 					{
 						// Removes every inventory entry whose name matches the quest item.
-						// currentItem counts positions in the list as split before any removal.
+						// currentItem follows each entry's place in the bag as others leave it.
 						string[] items = player.playerItems.Split("|"[0]);
 						int currentItem = 0;
 						foreach (string itemd in items)
@@ -817,6 +817,8 @@ public class NPCHandler : MonoBehaviour
 							if(itemo[0] == csq[5])
 							{
 								player.RemoveItem(currentItem);
+								// The entries after it move up one place.
+								currentItem -= 1;
 								Debug.Log("Removed item!");
 							}
 							currentItem += 1;
@@ -935,6 +937,8 @@ public class NPCHandler : MonoBehaviour
 							if(itemo[0] == csq[5])
 							{
 								player.RemoveItem(currentItem);
+								// The entries after it move up one place.
+								currentItem -= 1;
 								Debug.Log("Removed item!");
 							}
 							currentItem += 1;

@@ -75,9 +75,12 @@ namespace Tests
 			Assert.DoesNotContain("ERROR", dungeon.Screen);
 			Player p = dungeon.Player;
 			int gold = p.totalGold;
+			p.AddItem(p.playerItems.Split('|').First(i => i.StartsWith(q[5] + ",")));
+			p.AddItem("Rock,1,8,1,0,1,0,0");
 			dungeon.Do("key Escape", "tap David", "wait 4", "tap David", "click Complete Quest");
 			Assert.Equal(gold + int.Parse(q[1]), p.totalGold);
 			Assert.DoesNotContain(q[5], p.playerItems);
+			Assert.EndsWith("Rock,1,8,1,0,1,0,0", p.playerItems);
 		}
 
 		[Fact]
