@@ -54,7 +54,7 @@ public class StartUp : MonoBehaviour
 
 	void Awake()
 	{
-			if (Screen.width != 800 && Screen.height != 480)
+			if (Screen.width != 800 || Screen.height != 480)
 				Screen.SetResolution(800, 480, true);
 	}
 	
