@@ -209,9 +209,8 @@ public class BuildHero : MonoBehaviour {
 					
 					hat.transform.parent = mount.transform;
 					hat.transform.localPosition = new Vector3(0f,0f,0f);
-					// An all-zero quaternion is not a valid rotation; the hat's final world
-					// orientation comes from what Unity makes of it, not from the mount.
-					hat.transform.rotation = new Quaternion(0f,0f,0f,0f);
+					// The hat takes the mount's orientation, as it takes its position.
+					hat.transform.localRotation = Quaternion.identity;
 					hat.transform.localScale = new Vector3(1f,1f,1f);
 					items.Add(hat);
 					
@@ -441,8 +440,8 @@ public class BuildHero : MonoBehaviour {
 					
 					shoulderL.transform.localPosition = new Vector3(0f,0f,0f);
 					shoulderR.transform.localPosition = new Vector3(0f,0f,0f);
-					shoulderL.transform.rotation = new Quaternion(0f,0f,0f,0f);
-					shoulderR.transform.rotation = new Quaternion(0f,0f,0f,0f);
+					shoulderL.transform.localRotation = Quaternion.identity;
+					shoulderR.transform.localRotation = Quaternion.identity;
 					shoulderL.transform.localScale = new Vector3(1f,1f,1f);
 					shoulderR.transform.localScale = new Vector3(1f,1f,1f);
 					items.Add(shoulderL);
