@@ -101,11 +101,12 @@ namespace Tests
 		[Fact]
 		public void EachGiverPaysAndRemovesOnlyItsOwnQuest()
 		{
-			Play play = Accept(Accept(Play.InTown(), "Billy", "1"), "David", "1");
+			Play play = Accept(Accept(Play.InTown(), "Billy", "0"), "David", "1");
 			Player p = play.Player;
 			string[] billy = Quest(p, 1), david = Quest(p, 2);
 			billy[9] = "1";
 			p.questData = string.Join("|", p.questData.Split('|')[0], string.Join(";", billy), string.Join(";", david));
+			p.AddItem(billy[5] + ",115,9,0,0,1,100:20,0");
 			int gold = p.totalGold;
 			play.Do("tap Billy", "wait 1", "tap Billy", "click Complete Quest");
 			Assert.Equal(gold + int.Parse(billy[1]), p.totalGold);
@@ -113,6 +114,10 @@ namespace Tests
 			Assert.Equal(david[7], Quest(p, 1)[7]);
 			play.Do("tap David", "wait 2", "tap David");
 			Assert.Contains("Come back when you're finished", play.Screen);
+			david[9] = "1";
+			p.questData = p.questData.Split('|')[0] + "|" + string.Join(";", david);
+			play.Do("key Escape", "wait 1", "tap David");
+			Assert.Contains("Complete Quest", play.Screen);
 		}
 
 		[Fact]

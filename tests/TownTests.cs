@@ -98,6 +98,17 @@ namespace Tests
 		}
 
 		[Fact]
+		public void TheSecretDoorTalksToTheRingsWearerAndGivesTheHudBack()
+		{
+			Play play = Play.InTown();
+			play.Player.AddItem("Ring of Secrets,21,5,0,0,1,100:20,1");
+			play.Do("tap Secret Door", "wait 5", "tap Secret Door");
+			Assert.Contains("Ring of Secrets! Splendid!", play.Screen);
+			play.Do("click Drugs are bad");
+			Assert.Contains("[InvIcon]", play.Screen);
+		}
+
+		[Fact]
 		public void LukesGoldIsNotGivenWithoutAPurchase()
 		{
 			Play play = Play.InTown().Do("tap Luke", "wait 3", "tap Luke", "click Yes Please!", "pick 5 1", "pick 6 2", "click Purchase");
