@@ -346,7 +346,7 @@ public class BuildHero : MonoBehaviour {
 						wep.transform.localScale = new Vector3(1f, 1f, 1f);
 					}
 					wep.transform.localPosition = new Vector3(0f,0f,0f);
-					wep.transform.rotation = new Quaternion (0f, 0f, 0f, 0f);
+					wep.transform.localRotation = Quaternion.identity;
 					wep.transform.localScale = new Vector3(1f,1f,1f);
 					items.Add(wep);
 					
