@@ -118,7 +118,7 @@ public class BuildHero : MonoBehaviour {
 			
 			// For example "0.2|0.1|0.05" gives a dark brown; the colour is written and read with a
 			// dot for the decimal separator, whatever the device's culture.
-			string[] h = configData[7].ToString().Split("|"[0]);
+			string[] h = configData[7].Split("|"[0]);
 			
 			hair.GetComponent<MeshRenderer>().material.color = new Color(System.Convert.ToSingle(h[0], CultureInfo.InvariantCulture), System.Convert.ToSingle(h[1], CultureInfo.InvariantCulture), System.Convert.ToSingle(h[2], CultureInfo.InvariantCulture));
 			items.Add(hair);
@@ -136,22 +136,22 @@ public class BuildHero : MonoBehaviour {
 				
 				if(itemType == 0)
 				{
-					slcShirt = System.Convert.ToInt32(itemNum);
+					slcShirt = itemNum;
 				}
 				
 				if(itemType == 2)
 				{
-					slcBoot = System.Convert.ToInt32(itemNum);
+					slcBoot = itemNum;
 				}
 				
 				if(itemType == 3)
 				{
-					slcGlove = System.Convert.ToInt32(itemNum);
+					slcGlove = itemNum;
 				}
 				
 				if(itemType == 4)
 				{
-					slcPant = System.Convert.ToInt32(itemNum);
+					slcPant = itemNum;
 				}
 				
 				if(itemType == 1)

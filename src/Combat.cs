@@ -125,7 +125,7 @@ public class Combat : MonoBehaviour {
                     string[] i = str.Split(',');
                     // Only bonus type 1 counts as defense here. Type 0 is read as damage in the
                     // player path.
-                    string[] bonuses = i[6].ToString().Split(';');
+                    string[] bonuses = i[6].Split(';');
                     //Inside the item's stat bonuses...
                     foreach (string bonus in bonuses)
                     {
@@ -260,9 +260,9 @@ public class Combat : MonoBehaviour {
                     if (playerEquipped[7] != string.Empty)
                     {
                         //Get the item data.
-                        wepData = playerEquipped[7].ToString().Split(',');
+                        wepData = playerEquipped[7].Split(',');
                         //Get the item bonus data.
-                        wepStats = wepData[6].ToString().Split(';');
+                        wepStats = wepData[6].Split(';');
                         
                         //If it's a ranged weapon (bow or crossbow ID.)
                         if ((wepData[1] == "27" || wepData[1] == "28"))

@@ -46,7 +46,7 @@ public class DropHandler : MonoBehaviour {
 	/// </param>
 	public void DropGold(int amount, Vector3 position){
 		GameObject newGold = Instantiate(goldPrefab, position, Quaternion.identity) as GameObject;
-		DroppedItem newComponent = newGold.AddComponent<DroppedItem>() as DroppedItem;
+		DroppedItem newComponent = newGold.AddComponent<DroppedItem>();
 		
 		// Each luck point adds 5 gold. For example, amount 10 with luckSkill 3 drops 25.
 		int bonus = amount + p.luckSkill * 5;
@@ -76,7 +76,7 @@ public class DropHandler : MonoBehaviour {
 		}
 		
 		GameObject newGold = Instantiate(itemEmitter, position, Quaternion.identity) as GameObject;
-		DroppedItem newComponent = newGold.AddComponent<DroppedItem>() as DroppedItem;
+		DroppedItem newComponent = newGold.AddComponent<DroppedItem>();
 		
 		
 		// property stuff

@@ -508,7 +508,7 @@ public class HUD : MonoBehaviour {
 				 slotIconID = Convert.ToInt32(details[1]);
 				
 				//Now we're simply going to split up the stats
-				string[] tmpAttr = details[6].ToString().Split(new char[]{';'});
+				string[] tmpAttr = details[6].Split(new char[]{';'});
 				
 				foreach(string tmp in tmpAttr) {
 				 string[] tmpNum2 = tmp.Split(new char[]{':'});
@@ -556,12 +556,12 @@ public class HUD : MonoBehaviour {
 				}
 				
 					//Now we do the same for the users equipped gear..
-					string[] tmpE = tmpEq[tmpNum].ToString().Split(new char[]{','});
+					string[] tmpE = tmpEq[tmpNum].Split(new char[]{','});
 					if(tmpEq[tmpNum] != string.Empty) {
 						playerItemName = tmpE[0];
 						playerItemValue = Convert.ToInt32(tmpE[3]);
 
-						string[] tmpAttr2 = tmpE[6].ToString().Split(new char[]{';'});
+						string[] tmpAttr2 = tmpE[6].Split(new char[]{';'});
 				
 						foreach(string tmp in tmpAttr2) {
 							string[] tmpNum2 = tmp.Split(new char[]{':'});
@@ -674,10 +674,10 @@ public class HUD : MonoBehaviour {
 		//If there's an item equipped in this slot..
 		if(tmpEq[i] != string.Empty){
 			//Then we'll go ahead and grab all those details
-			string[] tmpEqD = tmpEq[i].ToString().Split(new char[]{','});
+			string[] tmpEqD = tmpEq[i].Split(new char[]{','});
 			
 			 //Now we're simply going to split up the stats
-			 string[] tmpEqA = tmpEqD[6].ToString().Split(new char[]{';'});
+			 string[] tmpEqA = tmpEqD[6].Split(new char[]{';'});
 			 if(GUI.Button(new Rect(0, r*ButtonHeight, ButtonWidth, ButtonHeight), itemIcons[Convert.ToInt32(tmpEqD[1])], InvButtonz[Convert.ToInt32(tmpEqD[7])])) {
 			 AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);
 			 EquipStats=string.Empty;
@@ -755,7 +755,7 @@ public class HUD : MonoBehaviour {
 		//If there's an item equipped in this slot..
 		if(tmpEq[j] != string.Empty){
 			//Then we'll go ahead and grab all those details
-			string[] tmpEqD = tmpEq[j].ToString().Split(new char[]{','});
+			string[] tmpEqD = tmpEq[j].Split(new char[]{','});
 				if(GUI.Button(new Rect(ButtonWidth*3, r*ButtonHeight, ButtonWidth, ButtonHeight), itemIcons[Convert.ToInt32(tmpEqD[1])], InvButtonz[Convert.ToInt32(tmpEqD[7])])) {
 			 AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);
 			 EquipStats=string.Empty;
@@ -765,7 +765,7 @@ public class HUD : MonoBehaviour {
 			 EquipValue = Convert.ToInt32(tmpEqD[3]);
 			 EquipType = player.GetType(Convert.ToInt32(tmpEqD[2]));
 			 //Now we're simply going to split up the stats
-			 string[] tmpEqA = tmpEqD[6].ToString().Split(new char[]{';'});
+			 string[] tmpEqA = tmpEqD[6].Split(new char[]{';'});
 			 foreach(string tmp in tmpEqA) {
 				 string[] tmpStat = tmp.Split(new char[]{':'});
 				 if(tmpStat[0]==("0") ) { 
@@ -801,7 +801,7 @@ public class HUD : MonoBehaviour {
 		//If there's an item equipped in this slot..
 		if(tmpEq[k] != string.Empty){
 			//Then we'll go ahead and grab all those details
-			string[] tmpEqD = tmpEq[k].ToString().Split(new char[]{','});
+			string[] tmpEqD = tmpEq[k].Split(new char[]{','});
 			
 			 if(GUI.Button(new Rect(ButtonWidth*(r+1), ButtonHeight*3, ButtonWidth, ButtonHeight), itemIcons[Convert.ToInt32(tmpEqD[1])], InvButtonz[Convert.ToInt32(tmpEqD[7])])) {
 			 AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);
@@ -812,7 +812,7 @@ public class HUD : MonoBehaviour {
 			 EquipValue = Convert.ToInt32(tmpEqD[3]);
 			 EquipType = player.GetType(Convert.ToInt32(tmpEqD[2]));
 			 //Now we're simply going to split up the stats
-			 string[] tmpEqA = tmpEqD[6].ToString().Split(new char[]{';'});
+			 string[] tmpEqA = tmpEqD[6].Split(new char[]{';'});
 			 foreach(string tmp in tmpEqA) {
 				 string[] tmpStat = tmp.Split(new char[]{':'});
 				 if(tmpStat[0]==("0") ) { 

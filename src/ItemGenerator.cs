@@ -197,7 +197,7 @@ public class ItemGenerator : MonoBehaviour {
 			}else if(weapType == 6){
 				// Shields get four times the stat. The price was already fixed before this, so it
 				// does not change.
-				statStrength = ((int)(System.Convert.ToInt32(statStrength)*4)).ToString();
+				statStrength = (System.Convert.ToInt32(statStrength)*4).ToString();
 				
 				if(isSpecial){
 					return itemName+"'s Shield of "+bonusName+","+Random.Range(117,119)+",10,"+Value+",0,1,1:"+statStrength+";"+bonusID+":"+bonusStrength+",1";

@@ -64,7 +64,7 @@ public class MainMenu : MonoBehaviour {
 				// Each entry gains a trailing flag, 1 when field six holds exactly two
 				// semicolon-separated parts and 0 otherwise. An entry with fewer than seven comma
 				// fields throws here.
-				if(itemData[6].ToString().Split(';').Length == 2)
+				if(itemData[6].Split(';').Length == 2)
 					newItems.Add(item + ",1");
 				else
 					newItems.Add(item + ",0");
@@ -74,7 +74,7 @@ public class MainMenu : MonoBehaviour {
 				if(equipment != "")
 				{
 					var equipData = equipment.Split(',');
-					if(equipData[6].ToString().Split(';').Length == 2)
+					if(equipData[6].Split(';').Length == 2)
 						newEquipment.Add(equipment + ",1");
 					else
 						newEquipment.Add(equipment + ",0");

@@ -800,7 +800,7 @@ public class NPCHandler : MonoBehaviour
 		{
 			if(hasItem == true)
 			{
-				string[] csq = qd[questID].ToString().Split(";"[0]);
+				string[] csq = qd[questID].Split(";"[0]);
 				
 				GUI.Label(new Rect(70,100,Screen.width-140, Screen.height-200),"I see you have completed your task! That is very good news indeed! Here is your reward as promised.\n\nRewards:\nGold: " + csq[1] + "\nExperience: " + csq[2], "PlainText");
 				if(GUI.Button(new Rect(Screen.width-260,Screen.height-70, 200, 64), "Complete Quest") == true)
@@ -922,7 +922,7 @@ public class NPCHandler : MonoBehaviour
 		{
 			if(hasItem == true)
 			{
-				string[] csq = qd[questID].ToString().Split(";"[0]);
+				string[] csq = qd[questID].Split(";"[0]);
 				
 				GUI.Label(new Rect(70,100,Screen.width-140, Screen.height-200),"I see you have completed your task! That is very good news indeed! Here is your reward as promised.\n\nRewards:\nGold: " + csq[1] + "\nExperience: " + csq[2], "PlainText");
 				if(GUI.Button(new Rect(Screen.width-260,Screen.height-70, 200, 64), "Complete Quest") == true)
@@ -1029,7 +1029,7 @@ public class NPCHandler : MonoBehaviour
 		{
 			if(hasItem == true)
 			{
-				string[] csq = qd[questID].ToString().Split(";"[0]);
+				string[] csq = qd[questID].Split(";"[0]);
 				GUI.Label(new Rect(70,100,Screen.width-140, Screen.height-200),"I have heard news that Tyler the Creator has been defeated, this is excellent news! Here is the lump sum of gold I promised as reward!\n\nAnd as an extra reward, here is a family heirloom of mine, the 'Ring of Secrets'! It is said to contain a very magical power you can't find anywhere else! But sadly I could never figure it out! Perhaps you'll have more luck!\n\nRewards:\nGold: " + csq[1] + "\nExperience: " + csq[2], "PlainText");
 				if(GUI.Button(new Rect(Screen.width-260,Screen.height-70, 200, 64), "Complete Quest") == true)
 				{
@@ -1083,10 +1083,10 @@ public class NPCHandler : MonoBehaviour
 	{
 		// Barter divides the price. Example: barterSkill 10 gives a factor of 1.5, and 1000 / 1.5
 		// = 666.67, which Convert rounds to 667 gold.
-		int itemCost = Convert.ToInt32(Convert.ToSingle(1000)/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
+		int itemCost = Convert.ToInt32(1000f/(player.barterSkill * 0.05f + 1f));
 		// Learning multiplies the XP. Example: learningSkill 10 gives 1000 * 1.5 = 1500 XP. Both
 		// values are recomputed every frame, so skill changes show at once.
-		int xpAmt = Convert.ToInt32(Convert.ToSingle(1000)*((Convert.ToSingle(player.learningSkill) * 0.05f + 1f)));
+		int xpAmt = Convert.ToInt32(1000f*(player.learningSkill * 0.05f + 1f));
 		
 		GUI.Label(new Rect(70,100,Screen.width-140, Screen.height-200),"Greetings fellow adventurer! My name is Callum, I am the towns strongest warrior, and was once an adventurer like you, but then I took a fireball to the knee.\n\n Now I just offer my experience to fellow adventures such as yourself... for a small fee of course! Interested?", "PlainText");
 		if(GUI.Button(new Rect(70, Screen.height-70, 350, 64), xpAmt + " EXP for " + itemCost + " GOLD") == true)
@@ -1186,10 +1186,10 @@ public class NPCHandler : MonoBehaviour
 								int slotCI = Convert.ToInt32(item[2]);
 								// The same barter division as Callum, e.g. a base of 300 with
 								// barter 10 costs 200 gold.
-								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
+								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/(player.barterSkill * 0.05f + 1f));
 								itemData = ite[slotID];
 								itemCost = Convert.ToInt32(item[3]);
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								string[] Stats = item[6].Split(";"[0]);
 								// Each stat is "id:value". Ids 21 to 28 print a fixed amount and
 								// ignore the value, and unlisted ids print nothing.
 								foreach (string stat in Stats)
@@ -1299,13 +1299,13 @@ public class NPCHandler : MonoBehaviour
 								
 								// An empty slot gives a single empty field, so tempItem is only
 								// indexed past 0 inside the check.
-								string[] tempItem = pla[slotCI].ToString().Split(","[0]);
+								string[] tempItem = pla[slotCI].Split(","[0]);
 								if(pla[slotCI] != string.Empty)
 								{
 									
 									playerItemName = tempItem[0];
 									playerItemValue = Convert.ToInt32(tempItem[3]);
-									string[] tempStats = tempItem[6].ToString().Split(";"[0]);
+									string[] tempStats = tempItem[6].Split(";"[0]);
 									foreach (string stat in tempStats)
 									{
 										string[] spec = stat.Split(":"[0]);
@@ -1536,9 +1536,9 @@ public class NPCHandler : MonoBehaviour
 								// Selling pays half the base value, multiplied by the barter
 								// factor. Example: base 200 with barter 10 gives 200 / 2 * 1.5 =
 								// 150.
-								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
-								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (Convert.ToSingle(player.barterSkill) * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f))));
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f));
+								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f)));
+								string[] Stats = item[6].Split(";"[0]);
 								foreach (string stat in Stats)
 								{
 									string[] spec = stat.Split(":"[0]);
@@ -1890,11 +1890,11 @@ public class NPCHandler : MonoBehaviour
 								itemName = string.Empty;
 								BuyitemType = player.GetType(Convert.ToInt32(item[2]));
 								int slotCI = Convert.ToInt32(item[2]);
-								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
+								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/(player.barterSkill * 0.05f + 1f));
 								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0 + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(item[3]) * (player.barterSkill * 0 + 1f));
 								itemData = ite[slotID];
 								itemCost = Convert.ToInt32(item[3]);
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								string[] Stats = item[6].Split(";"[0]);
 								foreach (string stat in Stats)
 								{
 									string[] spec = stat.Split(":"[0]);
@@ -2000,13 +2000,13 @@ public class NPCHandler : MonoBehaviour
 									}
 								}
 								
-								string[] tempItem = pla[slotCI].ToString().Split(","[0]);
+								string[] tempItem = pla[slotCI].Split(","[0]);
 								if(pla[slotCI] != string.Empty)
 								{
 									
 									playerItemName = tempItem[0];
 									playerItemValue = Convert.ToInt32(tempItem[3]);
-									string[] tempStats = tempItem[6].ToString().Split(";"[0]);
+									string[] tempStats = tempItem[6].Split(";"[0]);
 									foreach (string stat in tempStats)
 									{
 										string[] spec = stat.Split(":"[0]);
@@ -2223,9 +2223,9 @@ public class NPCHandler : MonoBehaviour
 								itemName = item[0];
 								BuyitemName = string.Empty;
 								itemType = player.GetType(Convert.ToInt32(item[2]));
-								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
-								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (Convert.ToSingle(player.barterSkill) * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f))));
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f));
+								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f)));
+								string[] Stats = item[6].Split(";"[0]);
 								foreach (string stat in Stats)
 								{
 									string[] spec = stat.Split(":"[0]);
@@ -2410,11 +2410,11 @@ public class NPCHandler : MonoBehaviour
 								BuyitemName = item[0];
 								itemName = string.Empty;
 								BuyitemType = player.GetType(Convert.ToInt32(item[2]));
-								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
+								BuyitemValue = Convert.ToInt32(Convert.ToSingle(item[3])/(player.barterSkill * 0.05f + 1f));
 								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0 + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(item[3]) * (player.barterSkill * 0 + 1f));
 								itemData = ite[slotID];
 								itemCost = Convert.ToInt32(item[3]);
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								string[] Stats = item[6].Split(";"[0]);
 								foreach (string stat in Stats)
 								{
 									string[] spec = stat.Split(":"[0]);
@@ -2599,9 +2599,9 @@ public class NPCHandler : MonoBehaviour
 								itemName = item[0];
 								BuyitemName = string.Empty;
 								itemType = player.GetType(Convert.ToInt32(item[2]));
-								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f)));
-								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (Convert.ToSingle(player.barterSkill) * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*((Convert.ToSingle(player.barterSkill) * 0.05f + 1f))));
-								string[] Stats = item[6].ToString().Split(";"[0]);
+								itemValue = Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f));
+								Debug.Log("Orginal Value: " + Convert.ToInt32(item[3]) + " Barter Stat: " + player.barterSkill + " Discount/Markup: " + (player.barterSkill * 0.05f + 1f) + " Price after Discount/Markup: " + Convert.ToInt32(Convert.ToSingle(item[3])/2*(player.barterSkill * 0.05f + 1f)));
+								string[] Stats = item[6].Split(";"[0]);
 								foreach (string stat in Stats)
 								{
 									string[] spec = stat.Split(":"[0]);
@@ -2995,7 +2995,7 @@ public class NPCHandler : MonoBehaviour
 							// The value is shown unscaled here, since storing involves no trade.
 							itemValue = Convert.ToInt32(item[3]);
 							slotIconID = Convert.ToInt32(item[1]);
-							string[] Stats = item[6].ToString().Split(";"[0]);
+							string[] Stats = item[6].Split(";"[0]);
 							foreach (string stat in Stats)
 							{
 								string[] spec = stat.Split(":"[0]);

@@ -1662,9 +1662,9 @@ public class Player : MonoBehaviour {
 			string[] equippedz = playerEquipped.Split ('|');
 
 			// Field [6] of the equipped item must exist, so an empty slot index throws here.
-			string[] splitz = equippedz[index].ToString().Split(',');
+			string[] splitz = equippedz[index].Split(',');
 			
-			string[] bonusStats = splitz [6].ToString ().Split(';');
+			string[] bonusStats = splitz [6].Split(';');
 			
 			Debug.Log (splitz[6]);
 			
@@ -1841,7 +1841,7 @@ public class Player : MonoBehaviour {
 				// are strength, magic, dexterity and vitality. Codes 14-20 are barter, learning,
 				// bow, luck, crit, attack magic and defense magic. Other codes are ignored. A code
 				// without a ":value" part throws on bonusSplit[1].
-				string[] bonusStats = splitz [6].ToString ().Split(';');
+				string[] bonusStats = splitz [6].Split(';');
 				
 				
 				
@@ -1951,7 +1951,7 @@ public class Player : MonoBehaviour {
 				
 				// The new item's bonuses are added first, then the old item's bonuses are taken
 				// away. The net change is the difference between the two items.
-				string[] bonusStats = splitz [6].ToString ().Split(';');
+				string[] bonusStats = splitz [6].Split(';');
 				
 				
 				
@@ -2040,7 +2040,7 @@ public class Player : MonoBehaviour {
 				
 				string[] splitz2 = tempItem.Split (',');
 				
-				string[] bonusStats2 = splitz2 [6].ToString ().Split(';');
+				string[] bonusStats2 = splitz2 [6].Split(';');
 				
 				
 				

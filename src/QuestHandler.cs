@@ -28,7 +28,7 @@ public class QuestHandler : MonoBehaviour
 		questID = System.Array.FindIndex(quests, q => q.Split(';').Length > 6 && q.Split(';')[6] == name);
 		if(questID < 0)
 			return;
-		questData = quests[questID].ToString().Split(';');
+		questData = quests[questID].Split(';');
 		if(questData[3] == "0")
 		{
 			if(questData[5].Contains("Ring"))

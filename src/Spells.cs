@@ -111,7 +111,7 @@ public class Spells : MonoBehaviour {
 			totalDmg = SpellDmgs[0] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 			if(totalCost < 10)
 				totalCost = 10;
-			nh.Health -= (int)totalDmg;
+			nh.Health -= totalDmg;
 			p.DeductMana(totalCost);
 		}
 		Debug.Log("Total Damage: " + totalDmg);
@@ -131,7 +131,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[4] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 	
@@ -158,7 +158,7 @@ public class Spells : MonoBehaviour {
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[8] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 					Debug.Log("Total Damage: " + totalDmg);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -187,7 +187,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[12] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -210,7 +210,7 @@ public class Spells : MonoBehaviour {
         totalCost = SpellCosts[1] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 
@@ -227,7 +227,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[5] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 	
@@ -249,7 +249,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[9] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -277,7 +277,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[13] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -300,7 +300,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[2] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 
@@ -317,7 +317,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[6] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 	
@@ -334,7 +334,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[10] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 	
@@ -356,7 +356,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[14] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -379,7 +379,7 @@ public class Spells : MonoBehaviour {
         totalCost = SpellCosts[3] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
         if (totalCost < 10)
             totalCost = 10;
-        nh.Health -= (int)totalDmg;
+        nh.Health -= totalDmg;
         p.DeductMana(totalCost);
     }
 	
@@ -396,7 +396,7 @@ public class Spells : MonoBehaviour {
 		totalCost = SpellCosts[7] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
 		if(totalCost < 10)
 			totalCost = 10;
-		nh.Health -= (int)totalDmg;
+		nh.Health -= totalDmg;
 		p.DeductMana(totalCost);
 	}
 	
@@ -418,7 +418,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[11] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
@@ -446,7 +446,7 @@ public class Spells : MonoBehaviour {
 				{
 					nh = obj.GetComponent<NPCHandler>();
 					totalDmg = SpellDmgs[15] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
-					nh.Health -= (int)totalDmg;
+					nh.Health -= totalDmg;
 				}
 			}
 		}
