@@ -333,7 +333,7 @@ public class Combat : MonoBehaviour {
                         DmgAmt += p.strengthStat;
                         nh.Health -= DmgAmt;
             
-                        GameObject he = Instantiate(hitEffect, target.position, Quaternion.identity) as GameObject;
+                        Instantiate(hitEffect, target.position, Quaternion.identity);
                         AudioSource.PlayClipAtPoint(swordClash, target.position);
                         AudioSource.PlayClipAtPoint(attackGrunts[UnityEngine.Random.Range(0, attackGrunts.Length)], me.position);
                         

@@ -164,7 +164,5 @@ public class Destiny : MonoBehaviour
 		
 		//some debug to show that it saved
 		Debug.Log("Game Saved!");
-		
-		BuildHero BH = GameObject.Find("Player").GetComponent<BuildHero>();
 	}
 }

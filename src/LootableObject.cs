@@ -35,7 +35,7 @@ public class LootableObject : MonoBehaviour {
 				}
 			}else{
 			if(Random.Range(0,2)==1){
-				GameObject trap = Instantiate(go,gameObject.transform.position,Quaternion.identity) as GameObject;
+				Instantiate(go,gameObject.transform.position,Quaternion.identity);
 				// The trap deals 5 to 9 times the dungeon level in damage.
 				p.DeductHealth((Random.Range(5,10)*p.CurrentDungeonLevel));
 			}

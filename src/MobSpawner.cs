@@ -94,7 +94,7 @@ public class MobSpawner : MonoBehaviour
 							GameObject target = Instantiate( questTarget, clone.transform.position, Quaternion.identity ) as GameObject;
 							target.transform.parent = clone.transform;
 							
-							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
+							clone.AddComponent<QuestHandler>();
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;
@@ -109,7 +109,7 @@ public class MobSpawner : MonoBehaviour
 							GameObject target = Instantiate( questTarget, clone.transform.position, Quaternion.identity ) as GameObject;
 							target.transform.parent = clone.transform;
 							
-							QuestHandler questHandler = clone.AddComponent<QuestHandler>();
+							clone.AddComponent<QuestHandler>();
 							
 							NPCHandler npc = clone.GetComponent<NPCHandler>();
 							npc.isBoss = true;

@@ -101,7 +101,7 @@ public class Spells : MonoBehaviour {
 		// Castability is checked against the base cost, not the reduced cost charged below.
 		if(p.playerCurrentMP >= SpellCosts[0] && target.tag == "ENEMY")
 		{
-			GameObject instance = Instantiate(spellEffects[0], target.position, Quaternion.identity) as GameObject;
+			Instantiate(spellEffects[0], target.position, Quaternion.identity);
 			nh = target.GetComponent<NPCHandler>();
 			// Cost falls by magicStat and twice the ability level; base 25, magicStat 5 and level
 			// 2 give 16. A high magicStat would drive it below 10, so it is floored at 10.
@@ -125,7 +125,7 @@ public class Spells : MonoBehaviour {
 		// Leaving before Instantiate means a failed cast shows no effect and costs nothing.
 		if(p.playerCurrentMP < SpellCosts[4] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[4], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[4], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[4] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[4] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -142,7 +142,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[8])
 			return;
-		GameObject instance = Instantiate(spellEffects[8], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[8], player.transform.position, Quaternion.identity);
 		// Only active objects tagged ENEMY are returned.
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
@@ -176,7 +176,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[12])
 			return;
-		GameObject instance = Instantiate(spellEffects[12], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[12], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
@@ -204,7 +204,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[1] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[1], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[1], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[1] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
         totalCost = SpellCosts[1] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -221,7 +221,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[5] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[5], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[5], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[5] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[5] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -238,7 +238,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[9])
 			return;
-		GameObject instance = Instantiate(spellEffects[9], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[9], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
@@ -266,7 +266,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[13])
 			return;
-		GameObject instance = Instantiate(spellEffects[13], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[13], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
@@ -294,7 +294,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[2] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[2], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[2], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[2] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[2] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -311,7 +311,7 @@ public class Spells : MonoBehaviour {
 	{
         if (p.playerCurrentMP < SpellCosts[6] || target.tag != "ENEMY")
             return;
-		GameObject instance = Instantiate(spellEffects[6], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[6], target.position, Quaternion.identity);
         nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[6] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[6] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -328,7 +328,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[10] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[10], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[10], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[10] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[10] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -345,7 +345,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[14])
 			return;
-		GameObject instance = Instantiate(spellEffects[14], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[14], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
@@ -373,7 +373,7 @@ public class Spells : MonoBehaviour {
     {
         if (p.playerCurrentMP < SpellCosts[3] || target.tag != "ENEMY")
             return;
-        GameObject instance = Instantiate(spellEffects[3], target.position, Quaternion.identity) as GameObject;
+        Instantiate(spellEffects[3], target.position, Quaternion.identity);
         nh = target.GetComponent<NPCHandler>();
         totalDmg = SpellDmgs[3] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
         totalCost = SpellCosts[3] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -390,7 +390,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[7] || target.tag != "ENEMY")
 			return;
-		GameObject instance = Instantiate(spellEffects[7], target.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[7], target.position, Quaternion.identity);
 		nh = target.GetComponent<NPCHandler>();
 		totalDmg = SpellDmgs[7] + (p.magicStat * 1) + (p.attackMagicSkill * 2) + (p.GetAbilityLevel(SelectedSpell) * 2);
 		totalCost = SpellCosts[7] - (p.magicStat * 1) - (p.GetAbilityLevel(SelectedSpell) * 2);
@@ -407,7 +407,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[11])
 			return;
-		GameObject instance = Instantiate(spellEffects[11], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[11], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
@@ -435,7 +435,7 @@ public class Spells : MonoBehaviour {
 	{
 		if(p.playerCurrentMP < SpellCosts[15])
 			return;
-		GameObject instance = Instantiate(spellEffects[15], player.transform.position, Quaternion.identity) as GameObject;
+		Instantiate(spellEffects[15], player.transform.position, Quaternion.identity);
 		GameObject[] closestEnemies = GameObject.FindGameObjectsWithTag("ENEMY");
 		foreach(var obj in closestEnemies)
 		{
