@@ -75,8 +75,8 @@ public class DropHandler : MonoBehaviour {
 			return;
 		}
 		
-		GameObject newGold = Instantiate(itemEmitter, position, Quaternion.identity) as GameObject;
-		DroppedItem newComponent = newGold.AddComponent<DroppedItem>();
+		GameObject newItem = Instantiate(itemEmitter, position, Quaternion.identity) as GameObject;
+		DroppedItem newComponent = newItem.AddComponent<DroppedItem>();
 		
 		
 		// property stuff

@@ -1456,11 +1456,11 @@ public class NPCHandler : MonoBehaviour
 								// the panel cannot buy the same slot twice.
 								player.AddItem(itemData);
 								player.DeductGold(BuyitemValue);
-								string[] toBeS = damianItems.Split("|"[0]);
-								List<string> toBeChanged = new List<string>(toBeS);
+								string[] stock = damianItems.Split("|"[0]);
+								List<string> toBeChanged = new List<string>(stock);
 								toBeChanged.RemoveAt(slotID);
-								string[] winner = toBeChanged.ToArray();
-								damianItems = string.Join("|", winner);
+								string[] newStock = toBeChanged.ToArray();
+								damianItems = string.Join("|", newStock);
 								BuyitemName = string.Empty;
 								AudioSource.PlayClipAtPoint(storeSfx[1], GameObject.Find("Camera").transform.position);
 							}

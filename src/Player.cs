@@ -1604,12 +1604,12 @@ public class Player : MonoBehaviour {
 			
 		}else {
 			
-		System.Collections.Generic.List < string > fruitsList = new
+		System.Collections.Generic.List < string > itemList = new
 		System.Collections.Generic.List < string > (itemz);
 		
-		fruitsList.Add(data);
+		itemList.Add(data);
 		
-		itemz = fruitsList.ToArray();
+		itemz = itemList.ToArray();
 		
 		playerItems = string.Join("|", itemz);
 			
@@ -1627,13 +1627,13 @@ public class Player : MonoBehaviour {
 		// RemoveAt throw, and playerItems is then left unchanged.
 		string[] itemz = playerItems.Split ('|');
 		
-		System.Collections.Generic.List < string > fruitsList = new
+		System.Collections.Generic.List < string > itemList = new
 		System.Collections.Generic.List < string > (itemz);
 
 	
-	fruitsList.RemoveAt(index);
+	itemList.RemoveAt(index);
 
-	itemz = fruitsList.ToArray();	
+	itemz = itemList.ToArray();	
 	// Removing the only entry leaves playerItems as an empty string, which AddItem treats as the
 	// empty-inventory case.
 	playerItems = string.Join("|", itemz);
@@ -2199,7 +2199,7 @@ public class Player : MonoBehaviour {
 	
 	// The entry is read before the fullness check, so InvIndex must be valid even when nothing
 	// gets stored.
-	string steveThrower = itemz[InvIndex];
+	string storedItem = itemz[InvIndex];
 	
 	// A chest is full at sixteen entries, as many as its grid shows.
 	if (new string[] {storage1, storage2, storage3}[storage].Split('|').Length == 16) {
@@ -2219,7 +2219,7 @@ public class Player : MonoBehaviour {
 				System.Collections.Generic.List < string > storageList = new
 				System.Collections.Generic.List < string > (storage1.Split ('|'));
 					
-					storageList.Add(steveThrower);
+					storageList.Add(storedItem);
 					
 					// itemz is reused here as a scratch array. After this point it no longer holds
 					// the inventory.
@@ -2230,7 +2230,7 @@ public class Player : MonoBehaviour {
 
 			}else {
 				
-				storage1 = steveThrower;
+				storage1 = storedItem;
 				
 			}
 			// A stored item leaves the bag.
@@ -2243,7 +2243,7 @@ public class Player : MonoBehaviour {
 				System.Collections.Generic.List < string > storageList = new
 				System.Collections.Generic.List < string > (storage2.Split ('|'));
 					
-					storageList.Add(steveThrower);
+					storageList.Add(storedItem);
 					
 					itemz = storageList.ToArray();
 					
@@ -2252,7 +2252,7 @@ public class Player : MonoBehaviour {
 
 			}else {
 				
-				storage2 = steveThrower;
+				storage2 = storedItem;
 				
 			}			
 			// A stored item leaves the bag.
@@ -2267,7 +2267,7 @@ public class Player : MonoBehaviour {
 				System.Collections.Generic.List < string > storageList = new
 				System.Collections.Generic.List < string > (storage3.Split ('|'));
 					
-					storageList.Add(steveThrower);
+					storageList.Add(storedItem);
 					
 					itemz = storageList.ToArray();
 					
@@ -2276,7 +2276,7 @@ public class Player : MonoBehaviour {
 
 			}else {
 				
-				storage3 = steveThrower;
+				storage3 = storedItem;
 				
 			}	
 			// A stored item leaves the bag.

@@ -29,20 +29,20 @@ public class QuestGenerator : MonoBehaviour {
 			qLevel = 1;
 		string iName = itemNames[UnityEngine.Random.Range(0, itemNames.Length)];
 		string mName = mobNames[UnityEngine.Random.Range(0, mobNames.Length)] + " the " + nameSuffixes[UnityEngine.Random.Range(0, nameSuffixes.Length)];
-		string quests;
+		string summary;
 		if(rand == 0)
 		{
 			currQuests += questType[0] + questInfo[0] + iName + questInfo[1] +qLevel.ToString()+ questInfo[2] + questInfo[4] + mName + questInfo[5] + closings[UnityEngine.Random.Range(0, closings.Length)];
-			quests = "Retrieve " + iName;
+			summary = "Retrieve " + iName;
 		}
 		else
 		{
 			currQuests += questType[1] + questInfo[3] +mName+ questInfo[1] + qLevel.ToString()+ questInfo[2] + closings[UnityEngine.Random.Range(0, closings.Length)];
-			quests = "Defeat " + mName;
+			summary = "Defeat " + mName;
 		}
 		// The float roll lies between 1 and 10, so a 4.5 roll at level 3 gives 1350 gold.
 		int money = (int)(100.0f * UnityEngine.Random.Range(1f, 10f) * qLevel);
 		int expAmt = (int)(50.0f * UnityEngine.Random.Range(1f, 10f) * qLevel);
-		return currQuests + ";" + money + ";" + expAmt + ";" + rand + ";" + qLevel+";" + iName + ";" + mName + ";" + quests;
+		return currQuests + ";" + money + ";" + expAmt + ";" + rand + ";" + qLevel+";" + iName + ";" + mName + ";" + summary;
 	}
 }
