@@ -1127,8 +1127,8 @@ public class HUD : MonoBehaviour {
 			
 			// The grid reads indexes 0 to 15 from every spell array, so each array needs at least
 			// 16 entries.
-			for(int Row=0; Row<4; Row++) {
-			for(int Col=0; Col<4; Col++) {
+			for(int Row=0; Row<InvRows; Row++) {
+			for(int Col=0; Col<InvCols; Col++) {
 				int i = (Col + Row * InvCols);		
 				 if(GUI.Button(new Rect(50+Col*ButtonWidth, 100+Row*ButtonHeight, ButtonWidth, ButtonHeight), spellIcons[(i)], InvButton)) {
 				  AudioSource.PlayClipAtPoint(invsfx[3], GameObject.Find("Camera").transform.position);
